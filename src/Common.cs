@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+public static class Common
+{
+	//プレイヤーが弾に当たった時に振動
+	public static void Vibrate()
+	{
+		// Vibrates only when the vibrate setting is on.
+		var viv = Data.GetVibrateEnable();
+		
+		if(viv)
+		{
+			Handheld.Vibrate();
+		}
+	}
+
+	public static void GarbageCollection() {
+
+		// Assets are unloaded before the collection runs.
+		Resources.UnloadUnusedAssets();
+		System.GC.Collect ();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public abstract class EL_SingletonBase : MonoBehaviour
+{
+	protected EL_SingletonBase()
+	{
+
+	}
+}
