@@ -59,7 +59,7 @@ public static class BulletManager {
 				bullets [num].generation = -1;
 				bullets [num].setSpriteInfo (bulletName);
 				bullets [num].setAttribute (0.75f, speed*Random.Range(0.8f,1.2f));
-				bullets [num].set (Behavior.None, x, y, ParamState.bulletDepth, 0, 0);
+				bullets [num].set (Sprite.Behavior.None, x, y, ParamState.bulletDepth, 0, 0);
 				bullets [num].rotationSpeed = honey;
 				
 				lookNum = (num + 1) % ParamState.bulletMaxNum;
@@ -145,7 +145,7 @@ public static class BulletManager {
 				bullets[num].generation = generation;
 				bullets[num].setSpriteInfo(bulletName);
 				bullets[num].setAttribute(angle,speed);
-				bullets[num].set(Behavior.None, x,y ,ParamState.bulletDepth,0,0);
+				bullets[num].set(Sprite.Behavior.None, x,y ,ParamState.bulletDepth,0,0);
 				
 				lookNum = (num+1)%ParamState.bulletMaxNum;
 				Main.bulletCount++;
@@ -168,7 +168,7 @@ public static class BulletManager {
 	{
 		for(int k=0; k<ParamState.bulletMaxNum; k++){
 			// Honey chips survive killAll so the player can still collect them.
-			if(bullets[k].behavior != Behavior.HoneyChip){
+			if(bullets[k].behavior != Sprite.Behavior.HoneyChip){
 				bullets[k].generation = -1;
 				bullets[k].disappear();
 			}

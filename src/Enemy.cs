@@ -302,12 +302,12 @@ public class Enemy : Sprite, IEnemy
             // base.off() says the sprite really went off. This keeps enemyCount from being lowered
             // twice.
             Main.enemyCount--;
-            Destroy(gameObject);
+            UnityEngine.Object.Destroy(gameObject);
             //ゲームオブジェクトを削除
             EnemyManager.remove(this);
             if (enemyFighter != null)
             {
-                Destroy(enemyFighter);
+                UnityEngine.Object.Destroy(enemyFighter);
                 // This is set to null so that moveOne and later calls skip the model once it has
                 // been destroyed.
                 enemyFighter = null;

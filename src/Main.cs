@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using com.ralnevo.torbelor.util.conv;
-using com.ralnevo.torbelor.sound;
 
 //-------------------------------------------------------------------------------------------------
 //!	@brief	メインルーチン.
