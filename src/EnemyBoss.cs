@@ -272,7 +272,7 @@ public class EnemyBoss : EnemyShooter {
 				tables00[lv].shotAngleRate/360f, tables00[lv].shotSpeed, 0f, tables00[lv].setSpeedRate, 0f,
 				tables00[lv].cycleWait*1000, tables00[lv].waveWait*1000, 1, 1, tables00[lv].cycleCount, 1);
 			item.setBullet(tables01[lv].bullet, 40f, false, 0f, 1f,
-				tables01[lv].shotAngleRate/360f, tables00[lv].shotSpeed, 0f, tables01[lv].setSpeedRate, 0f,
+				tables01[lv].shotAngleRate/360f, tables01[lv].shotSpeed, 0f, tables01[lv].setSpeedRate, 0f,
 				tables01[lv].cycleWait*1000, tables01[lv].waveWait*1000, 1, 1, tables01[lv].cycleCount, 1);
 		}
 	}

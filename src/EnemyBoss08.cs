@@ -112,7 +112,7 @@ public class EnemyBoss08 : EnemyBoss
         case State.Idle:
             attackWait -= tp;
             // Keeps idle looping without interrupting the atack clip.
-            if (!bossAnimation.IsPlaying("atack01") && !bossAnimation.IsPlaying("idle")) {
+            if (!bossAnimation.IsPlaying("atack") && !bossAnimation.IsPlaying("idle")) {
                 bossAnimation.Play("idle");
             }
             if (attackWait <= 0) {

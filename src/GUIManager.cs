@@ -1848,11 +1848,10 @@ public static class GUIManager
 	
 	public static bool	IsTitleMoveLogo()
 	{
-		// This returns true ("done") when the logo is missing or its animation has finished. The
-		// sense is the reverse of the other IsMove methods.
-		if (m_GUITitleLogo == null)		return	true;
-		if (m_GUITitleLogo.animation.isPlaying)	return	false;
-		return	true;
+		// True while the logo animates; false when it is missing or done, like the other IsMove methods.
+		if (m_GUITitleLogo == null)		return	false;
+		if (m_GUITitleLogo.animation.isPlaying)	return	true;
+		return	false;
 	}
 
 	public static void	UpdateSetup(int stage, int stock, DateTime time, int honey)

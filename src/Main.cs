@@ -1841,7 +1841,9 @@ public class Main : MonoBehaviour
 		}
 		if ((m_ResultNowScore >= m_ResultScore)
 		&&	(m_ResultNowHoney >= m_ResultHoney)
-		&&	(m_ResultNowScore >= m_ResultScore)) {
+		&&	(m_ResultNowShotDown >= m_ResultShotDown)
+		&&	(m_ResultNowBomb >= m_ResultBomb)
+		&&	(m_ResultNowDead >= m_ResultDead)) {
 			GUIManager.SetResultScore(m_ResultNowScore);
 			GUIManager.SetResultHoney(m_ResultNowHoney);
 			GUIManager.SetResultShotDown(m_ResultNowShotDown);

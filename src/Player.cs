@@ -417,10 +417,10 @@ public class Player : MonoBehaviour {
 		else if( moveTemp.x > moveArea.xMax ){
 			move.x -= ( moveTemp.x - moveArea.xMax );
 		}
-		else if( moveTemp.y < moveArea.yMin ){
+		if( moveTemp.y < moveArea.yMin ){
 			move.y += ( moveArea.yMin - moveTemp.y );
 		}
-		else if( temp.y > moveArea.yMax ){
+		else if( moveTemp.y > moveArea.yMax ){
 			move.y -= ( moveTemp.y - moveArea.yMax );
 		}
 		
@@ -587,7 +587,7 @@ public class Player : MonoBehaviour {
 			else if( moveTemp.x > moveArea.xMax ){
 				move.x -= ( moveTemp.x - moveArea.xMax );
 			}
-			else if( moveTemp.y < moveArea.yMin ){
+			if( moveTemp.y < moveArea.yMin ){
 				move.y += ( moveArea.yMin - moveTemp.y );
 			}
 			else if( moveTemp.y > moveArea.yMax ){

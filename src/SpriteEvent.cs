@@ -251,10 +251,7 @@ public class SpriteEvent : exSprite, ITouchEvent
 			addEventManager();
 		}
 	}
-	/// <summary>
-	/// Unity's callback is named OnBecameInvisible; this name is different.
-	/// </summary>
-	private void	OnBecameInVisible() {
+	private void	OnBecameInvisible() {
 		if(onBecameVisibleMode_) {
 			removeEventManager();
 		}

@@ -339,8 +339,6 @@ public partial class Stage : MonoBehaviour {
 		splitTokens (script);
 		float speed;
 		float speedRate;
-		// speed and speedRate are worked out here but never passed on. Only the sprite info is
-		// applied.
 		calcSpeed (tokens[2], tokens[3], 1f, out speed, out speedRate);
 		EnemyShooter eShooter;
 		if (shooter.ContainsKey (tokens[0])) {
@@ -349,6 +347,7 @@ public partial class Stage : MonoBehaviour {
 			return;
 		}
 		eShooter.setSpriteInfo (tokens[1]);
+		eShooter.setSpeed (speed, speedRate);
 		dEnemy = eShooter;
 	}
 

@@ -54,9 +54,8 @@ public class TouchEventManager : MonoBehaviour {
 
         List<int> deleteList = new List<int>();
         foreach (KeyValuePair<int, ITouchEvent> pair in _spriteSelected) {
-            // Generations are stamped with the current value and the counter only grows, so this
-            // test only passes if a sprite's generation was set ahead of the counter elsewhere.
-            if (pair.Value.generation >= _generation + 2) {
+            // A selection not refreshed for two frames is swept.
+            if (pair.Value.generation + 2 <= _generation) {
                 // Ends with an empty Touch, zero position and false, so the sprite sees a cancel
                 // rather than a tap.
                 pair.Value.OnTouchEnded(new Touch(), new Vector2(0, 0), false);

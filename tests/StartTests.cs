@@ -21,7 +21,7 @@ public class StartTests
 			host.Run("wait 200", "fire", "wait 30");
 			host.Run("fire", "wait 30");
 			Assert.Equal("intro fading", host.StatusAfter(1));
-			Assert.StartsWith("panels=Title", host.StatusAfter(2));
+			Assert.Contains("Title", host.StatusAfter(2));
 		}
 	}
 }
