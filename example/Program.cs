@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Host
@@ -141,6 +142,12 @@ public static class Host
 		if (panels.Contains("Config"))
 			s += string.Format(" bgm={0} se={1} vib={2} sleep={3} music-muted={4} se-muted={5}", Data.GetBgmEnable(), Data.GetSEEnable(),
 				Data.GetVibrateEnable(), Data.GetScreenLockEnable(), MusicMuted(), SoundManager.muteSE);
+		if (panels.Contains("Help"))
+			s += " page=" + ((int)typeof(global::Main).GetField("m_HelpPageIndex", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + 1);
+		if (panels.Contains("Score"))
+			s += string.Format(" total-score={0} total-honey={1} total-down={2} total-bombs={3} total-deaths={4}", Data.GetTotalScore(),
+				Data.GetTotalHoney(), Data.GetTotalShotDown(), Data.GetTotalBomb(), Data.GetTotalDead());
+		if (panels.Contains("Shop")) s += " present=" + Data.IsDailyPresent();
 		if (panels.Contains("Face"))
 			s += string.Format(" score={0} got={1} down={2} enemies={3} boss={4}", global::Main.score, global::Main.honey, global::Main.killEnemys,
 				global::Main.enemyCount, global::Main.bossHealthCountNow);

@@ -51,4 +51,27 @@ public class DataRulesTests : IDisposable
 		Data.UpdateContinueCount(Main.ContinueMinutes, Main.ContinueMax);
 		Assert.Equal(5, Data.GetContinueCount());
 	}
+
+	[Fact]
+	public void APaidPurchaseComesBackThroughTheItemShopAndCreditsByProductId()
+	{
+		GameObject shop = new GameObject("ItemShop");
+		shop.AddComponent<ItemShop>();
+		try {
+			Native.RequestPurchase(1);
+			Assert.Equal(0, Data.GetBombCount());
+			Native.SetStorePaidForTest(true);
+			Native.RequestPurchase(1);
+			Native.RequestPurchase(3);
+			Native.RequestPurchase(8);
+			Native.RequestPurchase(10);
+			Assert.Equal(9, Data.GetBombCount());
+			Assert.Equal(10000, Data.GetHoneyCount());
+			Assert.Equal(9, Data.GetRetryTicketCount());
+			Assert.True(Data.GetPayUser());
+		} finally {
+			Native.SetStorePaidForTest(false);
+			UnityEngine.Object.DestroyImmediate(shop);
+		}
+	}
 }

@@ -38,6 +38,22 @@ public sealed class HostRun : IDisposable
 		return Lines.Where(l => l == "intro playing" || l == "intro fading" || l.StartsWith("panels=")).ElementAt(command);
 	}
 
+	// Changes this run's save through the game's own Data, as an earlier session would have left it.
+	public void Save(Action change)
+	{
+		UnityEngine.PlayerPrefs.path = SavePath;
+		change();
+		UnityEngine.PlayerPrefs.Save();
+	}
+
+	// A first run that fills the save, then the change, then a run with the commands from the menu.
+	public string[] FromMenu(Action change, params string[] commands)
+	{
+		Run("wait 200");
+		Save(change);
+		return Run(new[] { "fire", "wait 90", "fire", "wait 30" }.Concat(commands).ToArray());
+	}
+
 	public string Last(string prefix) { return Lines.Last(l => l.StartsWith(prefix)); }
 
 	public void Dispose() { File.Delete(SavePath); }
