@@ -143,16 +143,22 @@ public static class Host
 			s += string.Format(" bgm={0} se={1} vib={2} sleep={3} music-muted={4} se-muted={5}", Data.GetBgmEnable(), Data.GetSEEnable(),
 				Data.GetVibrateEnable(), Data.GetScreenLockEnable(), MusicMuted(), SoundManager.muteSE);
 		if (panels.Contains("Help"))
-			s += " page=" + ((int)typeof(global::Main).GetField("m_HelpPageIndex", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + 1);
+			s += " page=" + ((int)MainField("m_HelpPageIndex") + 1);
 		if (panels.Contains("Score"))
 			s += string.Format(" total-score={0} total-honey={1} total-down={2} total-bombs={3} total-deaths={4}", Data.GetTotalScore(),
 				Data.GetTotalHoney(), Data.GetTotalShotDown(), Data.GetTotalBomb(), Data.GetTotalDead());
 		if (panels.Contains("Shop")) s += " present=" + Data.IsDailyPresent();
+		if (panels.Contains("Result"))
+			s += " result=" + string.Join(",", new[] { "ScoreFont", "HoneyFont", "ShotDownFont", "BombFont", "DeadFont" }
+				.Select(f => ui.transform.Find("Result/" + f + "/CountFont").GetComponent<exSpriteFont>().text));
 		if (panels.Contains("Face"))
-			s += string.Format(" score={0} got={1} down={2} enemies={3} boss={4}", global::Main.score, global::Main.honey, global::Main.killEnemys,
-				global::Main.enemyCount, global::Main.bossHealthCountNow);
+			s += string.Format(" score={0} got={1} down={2} enemies={3} boss={4} ship={5:F0},{6:F0}{7}", global::Main.score, global::Main.honey,
+				global::Main.killEnemys, global::Main.enemyCount, global::Main.bossHealthCountNow, Player.gPosition.x, Player.gPosition.y, (bool)MainField("gamePauseFlag") ? " paused" : "");
 		return s;
 	}
+
+	// What the game shows but keeps to itself: the help page, whether play is paused.
+	static object MainField(string name) { return typeof(global::Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
 
 	// Whether the music that plays is muted, as the sound manager set it.
 	static string MusicMuted()

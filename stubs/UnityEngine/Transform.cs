@@ -13,15 +13,31 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
+		// As in the engine, a new parent keeps the object's place, rotation and scale in the world.
 		public Transform parent
 		{
 			get { return m_Parent; }
 			set {
+				Vector3 worldPosition = position, worldScale = lossyScale;
+				Quaternion worldRotation = rotation;
 				if (m_Parent != null) m_Parent.m_Children.Remove(this);
 				else StandIn.s_Roots.Remove(gameObject);
 				m_Parent = value;
 				if (value != null) value.m_Children.Add(this);
 				else if (!gameObject.m_Asset) StandIn.s_Roots.Add(gameObject);
+				position = worldPosition;
+				rotation = worldRotation;
+				Vector3 parentScale = value == null ? new Vector3(1, 1, 1) : value.lossyScale;
+				localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
+			}
+		}
+
+		public Vector3 lossyScale
+		{
+			get {
+				if (m_Parent == null) return localScale;
+				Vector3 p = m_Parent.lossyScale;
+				return new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
 			}
 		}
 
