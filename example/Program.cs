@@ -22,6 +22,8 @@ public static class Host
 	{
 		int i = Array.IndexOf(args, "--save");
 		PlayerPrefs.path = i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable("GAME_SAVE") ?? "save.prefs";
+		// The same input plays the same game.
+		UnityEngine.Random.InitState(1);
 		StandIn.RegisterScene("intro", Scenes.BuildIntro);
 		StandIn.RegisterScene("danmaku", Scenes.BuildGame);
 		StandIn.LoadScene("intro");
@@ -35,6 +37,8 @@ public static class Host
 			if (!Run(cmd)) Console.WriteLine("unknown command: " + line.Trim());
 			Console.WriteLine(Status());
 		}
+		// The player leaves the game and the phone closes it.
+		StandIn.SendApplicationMessage("OnApplicationPause", true);
 		StandIn.SendApplicationMessage("OnApplicationQuit", null);
 		Console.WriteLine("quit");
 		return 0;
@@ -70,7 +74,9 @@ public static class Host
 		case "drag":
 			if (s_Finger == null) return true;
 			Touch moved = s_Finger.Value;
-			moved.position += new Vector2(Num(cmd[1]), Num(cmd[2]));
+			// A finger stays on the screen.
+			moved.position = new Vector2(Mathf.Max(0, Mathf.Min(Screen.width - 1, moved.position.x + Num(cmd[1]))),
+				Mathf.Max(0, Mathf.Min(Screen.height - 1, moved.position.y + Num(cmd[2]))));
 			moved.phase = TouchPhase.Moved;
 			s_Finger = moved;
 			Frame(null, Input.mousePosition, false, false, false);

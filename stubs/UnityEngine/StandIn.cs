@@ -89,7 +89,6 @@ namespace UnityEngine
 		public static void SendApplicationMessage(string methodName, object value)
 		{
 			foreach (var mb in Behaviours()) Invoke(mb, methodName, value, false);
-			if (methodName == "OnApplicationQuit") PlayerPrefs.Save();
 		}
 
 		internal static void FlushAwake()
