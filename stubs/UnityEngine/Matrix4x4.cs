@@ -69,7 +69,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
 
 		public static Matrix4x4 identity
 		{
@@ -117,14 +116,6 @@ namespace UnityEngine
 			return new Vector3(x * inv, y * inv, z * inv);
 		}
 
-		// Transforms a point by the upper 3x4 part (affine transform, no divide).
-		public Vector3 MultiplyPoint3x4(Vector3 p)
-		{
-			return new Vector3(
-				m00 * p.x + m01 * p.y + m02 * p.z + m03,
-				m10 * p.x + m11 * p.y + m12 * p.z + m13,
-				m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
 
 		// Transforms a direction by the upper 3x3 part (no translation).
 		public Vector3 MultiplyVector(Vector3 v)
@@ -135,7 +126,6 @@ namespace UnityEngine
 				m20 * v.x + m21 * v.y + m22 * v.z);
 		}
 
-		public Matrix4x4 inverse { get { return Inverse(this); } }
 
 		// General inverse by cofactors (computed in double). A singular matrix gives the zero matrix.
 		public static Matrix4x4 Inverse(Matrix4x4 m)

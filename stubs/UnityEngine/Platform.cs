@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		// The host runs thirty frames a second.
 		public static float deltaTime = 1f / 30f;
-		public static float time;
-		public static int frameCount;
 	}
 
 	public static class Screen

@@ -75,8 +75,6 @@ namespace UnityEngine
 			foreach (var mb in Behaviours()) if (mb.m_Started && mb.enabled && mb.gameObject.activeInHierarchy) Invoke(mb, "LateUpdate", null, false);
 			foreach (var o in s_DestroyQueue.ToArray()) DestroyNow(o);
 			s_DestroyQueue.Clear();
-			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			SetInput(null, Input.mousePosition, false, false, false);
 			if (s_LevelToLoad != null) {
 				string level = s_LevelToLoad;

@@ -41,8 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
-
 		public Matrix4x4 localToWorldMatrix
 		{
 			get {
@@ -63,10 +61,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		// A path of child names; a leading '/' starts from the scene's roots. Inactive children are found.
 		public Transform Find(string name)
@@ -89,7 +83,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return m_Children[index]; }
 		public int GetChildCount() { return m_Children.Count; }
-		public int childCount { get { return m_Children.Count; } }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
