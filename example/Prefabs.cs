@@ -15,7 +15,8 @@ public static class Prefabs
 			StandIn.RegisterAsset("Sounds/BGM/" + bgm, Scenes.Tree(bgm + ": AudioSource"));
 		}
 		GameObject se = Scenes.Tree("SE");
-		for (int i = 1; i <= 30; i++) Scenes.Tree(string.Format("SE_{0:D3}: AudioSource", i)).transform.parent = se.transform;
+		foreach (int n in new[] { 15, 16, 18, 19, 20, 21, 22, 30, 31, 32, 33, 34, 35 })
+			Scenes.Tree(string.Format("SE_{0:D3}: AudioSource", n)).transform.parent = se.transform;
 		StandIn.RegisterAsset("Sounds/SE", se);
 	}
 
@@ -51,13 +52,21 @@ public static class Prefabs
 		SpriteTable("enemyBossGround", 100, global::Sprite.Behavior.GroundBoss, loop);
 		foreach (string name in new[] { "bullet00", "bullet01", "bulletSpin0", "bulletOblong0", "bulletLook0", "bulletLook1", "bulletLook2", "bulletLook3", "bulletHopping5" })
 			SpriteTable(name, 4, none, loop);
-		foreach (string name in new[] { "eHoming00", "eHomingThunder0", "eHomingThunder2", "eHomingGoAndBack0" })
+		foreach (string name in new[] { "bulletHopping6", "bulletHopping7", "bulletHopping8", "bulletHopping9" }) SpriteTable(name, 4, none, loop);
+		foreach (string name in new[] { "eHoming00", "eHoming01", "eHoming02", "eHomingThunder0", "eHomingThunder2", "eHomingGoAndBack0",
+			"eHomingGoAndBack1", "eHomingGoAndBack2", "eHomingGoAndBack3", "eHomingGoAndBack4", "eHomingGoAndBack5" })
 			SpriteTable(name, 4, global::Sprite.Behavior.SlowLookPlayerAndGo, loop);
 		foreach (string name in new[] { "lazer00Mid", "lazer01Mid", "boss03Lazer", "boss05Lazer" }) {
 			SpriteLazer lazer = SpriteTable(name, 0, none, loop).AddComponent<SpriteLazer>();
 			lazer.spCollider = 6;
 			lazer.lazerLength = 32;
 			lazer.maxLength = 600;
+		}
+		// The effects: each sounds once and is gone when its sound ends.
+		foreach (string name in new[] { "Bomb", "FireLA", "FireSA", "FireSB", "Honey", "Kirakira" }) {
+			GameObject effect = Scenes.Tree(name + ": AudioSource SEScript");
+			effect.audio.clip = new AudioClip { name = name, length = 1f };
+			StandIn.RegisterAsset("Effects/" + name, effect);
 		}
 		// The enemies' models, the bosses with their guns, and the maps with their forts.
 		foreach (string name in new[] { "enemyBee01", "enemyBee02", "enemyScorpion01", "enemyTagame01" })

@@ -53,7 +53,7 @@ public class PlayTests
 	{
 		using (var host = new HostRun()) {
 			host.FromMenu(Played(0, 5, 0, 1), "tap StartPanel", "wait 60", "touch 700 1200", "wait 300", "drag -700 -1200", "release",
-				"wait 5", "bomb", "wait 5", "bomb", "tap pauseBTN", "wait 60", "tap pauseBTN", "wait 30");
+				"wait 5", "bomb", "wait 40", "bomb", "tap pauseBTN", "wait 60", "tap pauseBTN", "wait 30");
 			Func<int, string> after = i => host.StatusAfter(i + 5);
 			Assert.Contains("ship=300,140", after(2));
 			Assert.Matches(" score=[1-9][0-9]* got=[1-9][0-9]* down=[1-9]", after(3));
