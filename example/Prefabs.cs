@@ -7,9 +7,11 @@ public static class Prefabs
 {
 	static bool s_Registered;
 
-	public static void RegisterSounds()
+	public static void RegisterAll()
 	{
-		if (StandIn.resourcesPath == null || Resources.Load("Sounds/BGM/BGM_001") != null) return;
+		if (s_Registered) return;
+		s_Registered = true;
+		// The music and the sounds.
 		for (int n = 1; n <= 10; n++) {
 			string bgm = string.Format("BGM_{0:D3}", n);
 			StandIn.RegisterAsset("Sounds/BGM/" + bgm, Scenes.Tree(bgm + ": AudioSource"));
@@ -18,13 +20,6 @@ public static class Prefabs
 		foreach (int n in new[] { 15, 16, 18, 19, 20, 21, 22, 30, 31, 32, 33, 34, 35 })
 			Scenes.Tree(string.Format("SE_{0:D3}: AudioSource", n)).transform.parent = se.transform;
 		StandIn.RegisterAsset("Sounds/SE", se);
-	}
-
-	public static void RegisterAll()
-	{
-		RegisterSounds();
-		if (s_Registered) return;
-		s_Registered = true;
 		// The player's models, one a fighter type, each with its seven guns.
 		foreach (string kuma in Enum.GetNames(typeof(Player.PlayerModels))) {
 			GameObject model = Scenes.Tree(kuma);
