@@ -116,9 +116,9 @@ public class MenuTests
 			Assert.Contains("dialog=ITEM", After(host, 2));
 			Assert.Contains("bombs=6 coins=0 honey=0 type=A L1 present=False", After(host, 4));
 			Assert.Contains("bombs=6 coins=0 honey=0 type=A L1 present=False", After(host, 10));
-			Assert.Contains("[Native] RequestPurchase 0 jp.brarovik.endanmaku.bomb3 (unpaid)", host.Lines);
-			Assert.Contains("[Native] RequestPurchase 4 jp.brarovik.endanmaku.honey30000 (unpaid)", host.Lines);
-			Assert.Contains("[Native] RequestPurchase 9 jp.brarovik.endanmaku.retryck18 (unpaid)", host.Lines);
+			Assert.Contains("[Native] RequestPurchase 0 " + Property.BundleIdentifier + ".bomb3 (unpaid)", host.Lines);
+			Assert.Contains("[Native] RequestPurchase 4 " + Property.BundleIdentifier + ".honey30000 (unpaid)", host.Lines);
+			Assert.Contains("[Native] RequestPurchase 9 " + Property.BundleIdentifier + ".retryck18 (unpaid)", host.Lines);
 		}
 	}
 }
