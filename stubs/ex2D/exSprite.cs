@@ -5,7 +5,6 @@ using UnityEngine;
 public class exSprite : exSpriteBase {
 	[SerializeField]	protected float width_;
 	[SerializeField]	protected float height_;
-	[SerializeField]	protected Color color_ = Color.white;
 
 	protected exSpriteAnimation spanim_;
 
@@ -17,15 +16,7 @@ public class exSprite : exSpriteBase {
 		get { return height_; }
 	}
 
-	public Color color {
-		get { return color_; }
-		set {
-			if (color_ != value) {
-				color_ = value;
-				updateFlags |= UpdateFlags.Color;
-			}
-		}
-	}
+	public Color color { get; set; } = Color.white;
 
 	/// <summary>
 	/// The exSpriteAnimation on this object, looked up on first use; null when there is none.
@@ -49,6 +40,5 @@ public class exSprite : exSpriteBase {
 		float w = width_ * scale_.x * ppfScale_.x;
 		float h = height_ * scale_.y * ppfScale_.y;
 		_mesh.bounds = GetMeshBounds(offset_.x - w * 0.5f, offset_.y - h * 0.5f, w, h);
-		updateFlags = UpdateFlags.None;
 	}
 }
