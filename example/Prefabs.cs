@@ -75,7 +75,9 @@ public static class Prefabs
 			"    leg_r_01_2\n      leg_r_01_02\n        gun02\n          bullet03: EnemyGun");
 		Boss("enemyBoss08\n  all1\n    leg_l_01_3\n      leg_l_01_4\n        gunL\n          bullet01: EnemyGun\n    leg_r_01_3\n      leg_r_01_4\n        gunR\n          bullet02: EnemyGun");
 		Map("map0\n  fort01: FortScript anim", 150, 760);
-		Map("map1\n  gun01: FortScript anim\n  gun02: FortScript anim", 150, 780, 450, 780);
+		// A crawler whose turret sits at the end of its segments, and a beetle with its body.
+		Map("map1\n  gun01: MukadeScript anim\n    mukade_7\n      mukade_8\n        mukade_9\n          mukade_10\n            mukade_11\n" +
+			"  gun02: TagameScript anim\n    body_01", 150, 780, 450, 780);
 		Map("map2\n  base\n    fortA: FortScript anim\n    fortB: FortScript anim", 120, 720, 480, 720);
 		Map("map3\n  fort01: FortScript anim\n  ground\n    fort02: FortScript anim\n    fort03: FortScript anim", 300, 820, 140, 600, 460, 600);
 		Map("map4\n  fort01: FortScript anim\n  fort02: FortScript anim", 150, 800, 450, 800);

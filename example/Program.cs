@@ -158,9 +158,17 @@ public static class Host
 			s += " result=" + string.Join(",", new[] { "ScoreFont", "HoneyFont", "ShotDownFont", "BombFont", "DeadFont" }
 				.Select(f => ui.transform.Find("Result/" + f + "/CountFont").GetComponent<exSpriteFont>().text));
 		if (panels.Contains("Face"))
-			s += string.Format(" score={0} got={1} down={2} enemies={3} boss={4} ship={5:F0},{6:F0}{7}", global::Main.score, global::Main.honey,
-				global::Main.killEnemys, global::Main.enemyCount, global::Main.bossHealthCountNow, Player.gPosition.x, Player.gPosition.y, (bool)MainField("gamePauseFlag") ? " paused" : "");
+			s += string.Format(" score={0} got={1} down={2} enemies={3} boss={4} ship={5:F0},{6:F0}{8}{7}", global::Main.score, global::Main.honey,
+				global::Main.killEnemys, global::Main.enemyCount, global::Main.bossHealthCountNow, Player.gPosition.x, Player.gPosition.y, (bool)MainField("gamePauseFlag") ? " paused" : "", Forts());
 		return s;
+	}
+
+	// The woken forts of the map, standing or shot down.
+	static string Forts()
+	{
+		if (global::Main.stageMap == null) return "";
+		return " forts=" + string.Join(",", global::Main.stageMap.GetComponentsInChildren<FortScript>().Where(f => f.status || f.hitpoint <= 0)
+			.Select(f => f.GetType().Name + (f.status ? ":up" : ":down")));
 	}
 
 	// What the game shows but keeps to itself: the help page, whether play is paused.

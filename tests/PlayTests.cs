@@ -70,7 +70,26 @@ public class PlayTests
 		}
 	}
 
-	static int Down(string status) { return int.Parse(status.Split(" down=")[1].Split(' ')[0]); }
+	static int Down(string status) { return Field(status, "down"); }
+
+	static int Field(string status, string name) { return int.Parse(status.Split(" " + name + "=")[1].Split(' ')[0]); }
+
+	[Fact]
+	public void TheMapsCrawlerAndBeetleFortsWakeAndFallToTheShipsShots()
+	{
+		using (var host = new HostRun()) {
+			host.FromMenu(Played(1, 5, 0, 0), "tap StartPanel", "wait 60", "touch 360 300", "drag -171 0", "wait 90", "drag 343 0", "wait 90", "wait 120");
+			Func<int, string> after = i => host.StatusAfter(i + 5);
+			Assert.Contains(" forts=MukadeScript:up,TagameScript:up", after(2));
+			Assert.Contains(" forts=MukadeScript:down,TagameScript:up", after(4));
+			Assert.True(Field(after(4), "score") - Field(after(3), "score") >= 200, after(4));
+			Assert.Contains(" forts=MukadeScript:down,TagameScript:down", after(6));
+			Assert.Equal(Field(after(5), "score") + 200, Field(after(6), "score"));
+			Assert.Equal(Down(after(5)) + 1, Down(after(6)));
+			Assert.True(Field(after(7), "got") > Field(after(6), "got"), after(7));
+			Assert.Equal("", host.Errors);
+		}
+	}
 
 	[Theory]
 	[InlineData(0, "enemyBoss08")]

@@ -25,7 +25,8 @@ public class ResultTests
 			commands.AddRange(new[] { "release", "wait 60", "fire", "wait 30", "tap FacePanel", "tap TwitterPanel", "tap DarkPlane", "wait 60" });
 			host.FromMenu(Played(5), commands.ToArray());
 			string[] statuses = host.Lines.Where(l => l.StartsWith("panels=")).ToArray();
-			string played = statuses.Last(s => s.StartsWith("panels=Face dialog=-"));
+			// What was played when the result came up: honey may still be picked up in the frames before it.
+			string played = statuses.First(s => s.StartsWith("panels=Face,Result"));
 			string score = Field(played, "score"), got = Field(played, "got"), down = Field(played, "down");
 			int deaths = 5 - int.Parse(Field(played, "continues"));
 			string bonus = statuses.First(s => s.Contains("dialog=CLEAER_BONUS"));
