@@ -80,9 +80,10 @@ public static class BulletManager {
 		float speed = 2f;
 		int count = 0;
 		int raw;
-		// For non-negative honey these remainders are never negative, so every test passes.
-		if((raw = honey%10) >= 0){
-			count+= raw;
+		// The remainder becomes one raw chip when there is any; the other remainders are never
+		// negative for non-negative honey, so their tests pass.
+		if((raw = honey%10) > 0){
+			count++;
 		}
 		honey /= 10;
 		int c0;
@@ -131,7 +132,7 @@ public static class BulletManager {
 		for(int k=0;k<c0;k++){
 			addHoneySub("honeyChip0",10f,count,radius,x,y,speed);
 		}
-		if(raw >= 0){
+		if(raw > 0){
 			addHoneySub("honeyChip0",raw,count,radius,x,y,speed);
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public static class Data
@@ -97,12 +98,15 @@ public static class Data
             return;
         }
 
-        PlayerPrefs.SetString(Property.SaveVersion() + "LAST_TIME", time.ToString());
+        // Saved in the round-trip form, so a later change of the device's culture still reads it.
+        PlayerPrefs.SetString(Property.SaveVersion() + "LAST_TIME", time.ToString("o"));
     }
     static public DateTime GetLastTime()
     {
-        string val = PlayerPrefs.GetString(Property.SaveVersion() + "LAST_TIME", DateTime.Now.ToString());
-        return DateTime.Parse(val);
+        string val = PlayerPrefs.GetString(Property.SaveVersion() + "LAST_TIME", DateTime.Now.ToString("o"));
+        // A time saved in the device's own format by an earlier version is read as before.
+        DateTime time;
+        return DateTime.TryParseExact(val, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out time) ? time : DateTime.Parse(val);
     }
 
     static public void SetHoneyCount(int honey)
@@ -510,7 +514,9 @@ public static class Data
         }
         else
         {
-            DateTime pre_serverTime = DateTime.Parse(preTime);
+            DateTime pre_serverTime;
+            if (!DateTime.TryParseExact(preTime, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out pre_serverTime))
+                pre_serverTime = DateTime.Parse(preTime);
 
             if (currentServerTime.Day > pre_serverTime.Day || currentServerTime.Month > pre_serverTime.Month ||
                 currentServerTime.Year > pre_serverTime.Year)
@@ -532,7 +538,7 @@ public static class Data
 
         //! 今回起動時刻を保存しておく
         PlayerPrefs.SetString(Property.SaveVersion() + Data.BOOT_SERVER_TIME,
-            currentServerTime.ToString());
+            currentServerTime.ToString("o"));
         PlayerPrefs.Save();
     }
 

@@ -61,7 +61,7 @@ public class EnemyBoss01 : EnemyBoss {
 		state = State.EnterTheStage;							// 敵のはじめの状態
 
 		// Each gun is looked up under "all/"; if the child is missing its shooter stays null, and
-		// any later attack or onDeath call that uses it will dereference null.
+		// any later attack that uses it will dereference null.
 		if((ballet01 = getObject("ballet01")) != null){
 			ballet01.SetActive(true);
 			bShooter01 = ballet01.GetComponent<EnemyGun>();	// さんだす
@@ -101,10 +101,10 @@ public class EnemyBoss01 : EnemyBoss {
 	/// cleared along with the boss.
 	/// </summary>
 	override protected void onDeath(){
-		bShooter01.clearShooter();
-		bShooter02.clearShooter();
-		bShooter03.clearShooter();
-		lShooter01.clearShooter();
+		bShooter01?.clearShooter();
+		bShooter02?.clearShooter();
+		bShooter03?.clearShooter();
+		lShooter01?.clearShooter();
 		
 		base.onDeath();
 	}

@@ -98,9 +98,9 @@ public class EnemyBoss03 : EnemyBoss {
 	}
 
 	override protected void onDeath(){
-		bShooter01.clearShooter();
-		bShooter02.clearShooter();
-		lShooter01.clearShooter();
+		bShooter01?.clearShooter();
+		bShooter02?.clearShooter();
+		lShooter01?.clearShooter();
 		
 		base.onDeath();
 	}

@@ -138,14 +138,14 @@ public class EnemyBoss05 : EnemyBoss
     protected override void onDeath()
     {
         // The guns are cleared before base.onDeath, so their shots are gone by the time the base
-        // death handling runs.
-        bShooter01.clearShooter();
-        bShooter02.clearShooter();
-        bShooter03.clearShooter();
-        bShooter04.clearShooter();
-        bShooter05.clearShooter();
-        bShooter06.clearShooter();
-        lShooter01.clearShooter();
+        // death handling runs. A gun the model lacks stays unset and is skipped.
+        bShooter01?.clearShooter();
+        bShooter02?.clearShooter();
+        bShooter03?.clearShooter();
+        bShooter04?.clearShooter();
+        bShooter05?.clearShooter();
+        bShooter06?.clearShooter();
+        lShooter01?.clearShooter();
         base.onDeath();
     }
     /// <summary>

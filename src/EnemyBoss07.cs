@@ -63,9 +63,9 @@ public class EnemyBoss07 : EnemyBoss {
         }
     }
     protected override void onDeath() {
-        bShooter01.clearShooter();
-        bShooter02.clearShooter();
-        bShooter03.clearShooter();
+        bShooter01?.clearShooter();
+        bShooter02?.clearShooter();
+        bShooter03?.clearShooter();
         base.onDeath();
     }
     private GameObject getObject(string name) {

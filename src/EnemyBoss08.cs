@@ -58,8 +58,8 @@ public class EnemyBoss08 : EnemyBoss
     }
     protected override void onDeath()
     {
-        bShooter01.clearShooter();
-        bShooter02.clearShooter();
+        bShooter01?.clearShooter();
+        bShooter02?.clearShooter();
         base.onDeath();
     }
     private GameObject getObject(string name)

@@ -155,6 +155,8 @@ public class EnemyGun : MonoBehaviour,IShooter,IEnemy {
 		if (haveAnima("death")) {
 			gameObjectAnimation.Play("death");
 		}
+		// move does not run once the gun leaves the list, so a laser tied to it is told here.
+		if (lazerSlot != null) lazerSlot(true, pos, getAngle());
     EnemyManager.removeFortScript(this);
         // Setting the emitter list to null stops all firing, since move checks for null. A later
         // set*Bullet call would then throw, but those calls already return early once the enemy is
@@ -221,9 +223,7 @@ public class EnemyGun : MonoBehaviour,IShooter,IEnemy {
 			a = Main.g2pMatrix * a; a *= 1/a.w;
 			b = Main.g2pMatrix * b; b *= 1/b.w;
 			b = b - a;
-			// SqrMagnitude gives the squared projected radius, so the red circle's size is the
-			// square of the mapped length.
-			float r = b.SqrMagnitude();
+			float r = b.magnitude;
 			Gizmos.color = Color.red;
 			Gizmos.DrawWireSphere(gameObject.transform.position, r);
 		}

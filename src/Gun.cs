@@ -69,6 +69,7 @@ public class Gun : MonoBehaviour {
 		}
 		
 		if (Main.shooting == false) {
+			shooting = false;
             // clearLazer
             if (lazerSlot != null)
                 lazerSlot(true, oGunPosition, gunRot * 57.29578f / 360.0f);

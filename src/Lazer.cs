@@ -432,20 +432,19 @@ public class Lazer {
 			bottomSprite.setPosRot ( wkLazerPosition,gameObjectTransform.rotation );
 		}
 		wkLazerPosition.z -= 0.1f;
+		// The head and the hit sprite both sit at the tip.
+		wkLazerPosition.x += length * rCos;
+		wkLazerPosition.y += length * rSin;
 		if ( headSprite != null ) {
 			headSprite.spriteInfo = lazerControl.headSprite;
 			headSprite.setAttribute ( 0,0 );
 			headSprite.set ( Sprite.Behavior.Iinitialized,0,0,-10.0f,0,0 );
-			wkLazerPosition.x += length * rCos;
-			wkLazerPosition.y += length * rSin;
 			headSprite.setPosRot ( wkLazerPosition,gameObjectTransform.rotation );
 		}
 		if ( hitSprite != null ) {
 			hitSprite.spriteInfo = lazerControl.hitSprite;
 			hitSprite.setAttribute ( 0,0 );
 			hitSprite.set ( Sprite.Behavior.Iinitialized,0,0,-10.0f,0,0 );
-			wkLazerPosition.x += length * rCos;
-			wkLazerPosition.y += length * rSin;
 			hitSprite.setPosRot ( wkLazerPosition,gameObjectTransform.rotation );
 		}
 	}

@@ -407,7 +407,7 @@ public class Main : MonoBehaviour
 				uICameraObject = camera.gameObject;
 				uICamera = camera;
 				// World-to-screen for the UI camera, captured once at startup.
-				uICameraWorldToScreen =  uICamera.worldToCameraMatrix * uICamera.projectionMatrix;
+				uICameraWorldToScreen =  uICamera.projectionMatrix * uICamera.worldToCameraMatrix;
 			}
 		}
 		//---------------------------------------

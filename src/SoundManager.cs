@@ -12,6 +12,8 @@ public class SoundManager :MonoBehaviour{
 	class SEControl{
 		public AudioSource ao;
 		public float delayTime;
+		// The copies PlaySE made, which are the sources that sound.
+		public List<AudioSource> playing = new List<AudioSource>();
 	}
 	static float delayRadix = 0;
 	
@@ -98,8 +100,9 @@ public class SoundManager :MonoBehaviour{
 				outCurrent.volume = outCurrentVolume*fadeOutCount;
 				if (fadeOutCount <= 0) {
 					outCurrent.Stop ();
-                    // The stopped track gets the ordinary mute state back in case it is played
-                    // again.
+                    // The stopped track gets its volume and the ordinary mute state back in case
+                    // it is played again.
+                    outCurrent.volume = outCurrentVolume;
                     outCurrent.mute = muteBGM_;
                 }
 			}
@@ -191,6 +194,8 @@ public class SoundManager :MonoBehaviour{
 
 			if (insGO != null) {
 				insGO.active =true;
+				SEs[se].playing.RemoveAll(ao => ao == null);
+				SEs[se].playing.Add(insGO.audio);
 			}
 		}
 	}
@@ -200,10 +205,12 @@ public class SoundManager :MonoBehaviour{
 		if (sen.Length <= 0) {
 			foreach (var data in SEs.Values) {
 				data.ao.Stop();
+				data.playing.ForEach(ao => { if (ao != null) ao.Stop(); });
 			}
 		} else {
-			if (SEs.ContainsKey (sen) && SEs [sen].ao.isPlaying) {
+			if (SEs.ContainsKey (sen)) {
 				SEs[sen].ao.Stop();
+				SEs[sen].playing.ForEach(ao => { if (ao != null) ao.Stop(); });
 			}
 		}
 	}

@@ -201,8 +201,9 @@ public class Sprite {
 					break;
 				case SpriteAnimation.AnimaCommand.Finish:  // 終了
 					now = endTime - timeRatio/2.0f;
-					// off() returns true, but movement and steering below still run this frame.
-					off();
+					// Once switched off, nothing below runs this frame.
+					if(off())
+						return;
 					break;
 				case SpriteAnimation.AnimaCommand.Next:  // next
 					now = endTime - timeRatio/2.0f;
@@ -347,9 +348,9 @@ public class Sprite {
 				break;
 				
 			case Behavior.LookAroundPlayer:		// プレイヤの周りを見回す
-				float lrx2 = rotationSpeed*Mathf.Cos(angle*Mathf.PI*2.0f);
-				float lry2 = rotationSpeed*Mathf.Sin(angle*Mathf.PI*2.0f);
-				// Aims at a point around the origin, not at the player, then goes back to None.
+				float lrx2 = oPlayerPosition.x+rotationSpeed*Mathf.Cos(angle*Mathf.PI*2.0f);
+				float lry2 = oPlayerPosition.y+rotationSpeed*Mathf.Sin(angle*Mathf.PI*2.0f);
+				// Aims at a point around the player, then goes back to None.
 				gameObjectTransform.LookAt(new Vector3(lrx2,lry2,-10000f),Vector3.forward); 
 				behavior = Behavior.None;
 				break;

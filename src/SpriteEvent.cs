@@ -147,20 +147,20 @@ public class SpriteEvent : exSprite, ITouchEvent
 			case exPlane.Anchor.MiddleLeft:
 				x0 += 0;
 				x1 += 0;
-				y0 += -y1;
-				y1 += -y1;
+				y0 += -hy;
+				y1 += -hy;
 				break;
 			case exPlane.Anchor.MiddleCenter:
 				x0 += -hx;
 				x1 += -hx;
-				y0 += -y1;
-				y1 += -y1;
+				y0 += -hy;
+				y1 += -hy;
 				break;
 			case exPlane.Anchor.MiddleRight:
 				x0 += -x1;
 				x1 += -x1;
-				y0 += -y1;
-				y1 += -y1;
+				y0 += -hy;
+				y1 += -hy;
 				break;
 			case exPlane.Anchor.BottomLeft:
 				x0 += 0;

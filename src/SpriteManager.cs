@@ -532,6 +532,7 @@ public class SpriteManager : MonoBehaviour {
 
 		// ガーベージコレクト実行
 		swapMesh.Clear();
+		Destroy(swapMesh);
 		Common.GarbageCollection();
 	}
 

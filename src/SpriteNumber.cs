@@ -280,6 +280,8 @@ public class SpriteNumber : exSpriteBase {
 			_mesh.colors = colors;
 			_mesh.triangles = indices;
 			_mesh.bounds = GetMeshBounds(xOffset, yOffset, meshWidth, meshHeight);
+			// The colours were reset to white above, so the Color pass puts them back.
+			updateFlags |= UpdateFlags.Color;
 		}
 
 		if ((updateFlags & UpdateFlags.Vertex) != 0 || (updateFlags & UpdateFlags.Items) != 0) {
@@ -329,10 +331,12 @@ public class SpriteNumber : exSpriteBase {
 				}
 
 				// UV設定
-				for (int i = 0; i < checkCharLength; i++)	{
+				for (int i = 0; i < checkCharLength && offsetNumberPosition < column_; i++)	{
 					// The character minus 48 turns a digit into a mesh index; a negative number's
-					// minus sign gives a negative index.
+					// minus sign has no digit mesh and shows the filler. Digits past the last
+					// column are cut off.
 					int _index = numberString[i] -48;	// 図一枚あたりが縦長のため、そのままでOK
+					if (_index < 0) _index = numberTableLength - 1;
 					uvWork[offsetNumberPosition * 4]	  = meshes[_index].uv[0];
 					uvWork[offsetNumberPosition * 4 + 1] = meshes[_index].uv[1];
 					uvWork[offsetNumberPosition * 4 + 2] = meshes[_index].uv[2];

@@ -97,7 +97,7 @@ public partial class Stage : MonoBehaviour {
 	}
 
 	void calcAngle(string ss, string ls, Vector2 def, out float angle, out float angleRate) {
-		if (ss.Length > 0) {
+		if (ss != null && ss.Length > 0) {
 			angle = float.Parse(ss);
 		} else {
 			angle = Util.calcAngle(Vector2.up, def);
@@ -460,9 +460,7 @@ public partial class Stage : MonoBehaviour {
 
 		IShooter eShooter;
 		if (shooter.ContainsKey (tokens[0])) {
-			// The cast throws if the label belongs to something that is not an EnemyShooter, even
-			// though the variable is only an IShooter.
-			eShooter = (EnemyShooter)shooter [tokens[0]];
+			eShooter = shooter [tokens[0]];
 		} else {
 			return;
 		}
@@ -493,14 +491,13 @@ public partial class Stage : MonoBehaviour {
 		} else {
 			return;
 		}
-		// The rate's sign is flipped to match the reversed direction that convAng produces. This
-		// command reads fields 9 and 11 through 14 and skips fields 7, 8 and 10.
+		// The rate's sign is flipped to match the reversed direction that convAng produces.
 		eShooter.setRangeBullet (tokens[1],
 		                         calcFloat (tokens[2], 20f), convAng(angle),-angleRate/360f,
 		                         speed, speedRate,
-		                         calcFloat(tokens[9], 0f)*1000f,
-		                         calcFloat(tokens[11], 1f)*1000f,
-		                         (int)calcFloat(tokens[12], 1f), (int)calcFloat(tokens[13], 1f), (int)calcFloat(tokens[14], 100));
+		                         calcFloat(tokens[7], 0f)*1000f,
+		                         calcFloat(tokens[8], 1f)*1000f,
+		                         (int)calcFloat(tokens[9], 1f), (int)calcFloat(tokens[10], 1f), (int)calcFloat(tokens[11], 100));
 	}
 
 	void aroundBullet(string script) {

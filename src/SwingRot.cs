@@ -100,9 +100,9 @@ public class SwingRot : MonoBehaviour {
 				transform.localPosition = new Vector3 (firstPos.x * 3, 0, 0);
 				Vector3 now = transform.position;
 				Vector3 sub = now - last;
-				// Moves toward the target by a fixed 0.1 world units each frame, instead of
+				// Moves toward the target by at most 0.1 world units each frame, instead of
 				// jumping there.
-				last = last + (sub.normalized * 0.1f);
+				last = last + (sub.normalized * Mathf.Min(0.1f, sub.magnitude));
 				transform.position = last;
 			}
 				

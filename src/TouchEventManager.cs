@@ -181,6 +181,7 @@ public class TouchEventManager : MonoBehaviour {
                 if (touchSprite != null && _spriteSelected.ContainsKey(touch.fingerId) && _spriteSelected[touch.fingerId] == touchSprite) {
                     // True marks a release over the same sprite that took the Began.
                     _spriteSelected[touch.fingerId].OnTouchEnded(touch, pos, true);
+                    _spriteSelected.Remove(touch.fingerId);
                     flag = false;
                     break;
                 }

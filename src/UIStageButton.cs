@@ -6,19 +6,23 @@ public class UIStageButton : MonoBehaviour
     public GameObject StarPrefab;
     public Vector3 StarFirsrtPosition;
     public float StarDeltaX;
+    // Set once a caller has set the button up, so Start keeps what it was given.
+    private bool m_StageSet;
 
     void Start()
     {
-        SetStage(10, 3);        
+        if (!m_StageSet) SetStage(10, 3);        
     }
 
     public void SetStage(int iStageNumber)
     {
+        m_StageSet = true;
         StageNumber.text = iStageNumber.ToString();
     }
 
     public void SetStage(int iStageNumber, int StarCount)
     {
+        m_StageSet = true;
         StageNumber.text = iStageNumber.ToString();
 
         for (int i = 0; i < StarCount; ++i)

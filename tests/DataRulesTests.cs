@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -50,6 +51,26 @@ public class DataRulesTests : IDisposable
 		LastTimeAgo(60);
 		Data.UpdateContinueCount(Main.ContinueMinutes, Main.ContinueMax);
 		Assert.Equal(5, Data.GetContinueCount());
+	}
+
+	[Fact]
+	public void SavedTimesAreReadAfterTheDevicesCultureChanges()
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		try {
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			DateTime last = DateTime.Now.Date.AddDays(40).AddHours(18);
+			Data.SetLastTime(last);
+			Data.SetDailyPresentStatus();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Assert.Equal(last, Data.GetLastTime());
+			// Booted again on the same day: no new present.
+			Data.SetDailyPrenset(false);
+			Data.UpdateDailyPresentStatus();
+			Assert.False(Data.IsDailyPresent());
+		} finally {
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 
 	[Fact]

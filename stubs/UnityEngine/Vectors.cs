@@ -203,7 +203,6 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 
-		public float SqrMagnitude() { return sqrMagnitude; }
 
 		public Vector4 normalized
 		{
