@@ -57,7 +57,7 @@ public class Gun : MonoBehaviour {
 			setDeltaFrame();
             // clearLazer
             if (lazerSlot != null)
-                lazerSlot(true, oGunPosition, gunRot * 57.29578f / 360.0f);
+                lazerSlot(true, oGunPosition, gunRot * Mathf.Rad2Deg / 360.0f);
             lazerSlot = null;
 		}
 		
@@ -72,7 +72,7 @@ public class Gun : MonoBehaviour {
 			shooting = false;
             // clearLazer
             if (lazerSlot != null)
-                lazerSlot(true, oGunPosition, gunRot * 57.29578f / 360.0f);
+                lazerSlot(true, oGunPosition, gunRot * Mathf.Rad2Deg / 360.0f);
             lazerSlot = null;
 			return;
 		}
@@ -87,7 +87,7 @@ public class Gun : MonoBehaviour {
       
         // The gun's local Y axis is taken as a direction (w = 0) so the matrix doesn't add a
         // translation.
-        gunVector = (Vector4)Vector3.up;
+        gunVector = Vector3.up;
         gunVector.x = transform.localToWorldMatrix.m01;
         gunVector.y = transform.localToWorldMatrix.m11;
         gunVector.z = transform.localToWorldMatrix.m21;
@@ -102,7 +102,7 @@ public class Gun : MonoBehaviour {
 				ShotManager.addHoming(
 					Sprite.Behavior.SlowLookEnemyAndGo
 					,oGunPosition.x,oGunPosition.y,oGunPosition.z
-					,gunRot * 57.29578f / 360.0f, 0, 14.0f, 0.04f 	// 角度、角度回転速度、速度、速度回転速度
+					,gunRot * Mathf.Rad2Deg / 360.0f, 0, 14.0f, 0.04f 	// 角度、角度回転速度、速度、速度回転速度
 				);
 			}
 		}
@@ -113,7 +113,7 @@ public class Gun : MonoBehaviour {
               	ShotManager.addShot(
               		Sprite.Behavior.LookFirst
               		,oGunPosition.x,oGunPosition.y,oGunPosition.z
-					,gunRot * 57.29578f / 360.0f, 0, 0.40f * 60, 0.04f 	// 角度、角度回転速度、速度、速度回転速度
+					,gunRot * Mathf.Rad2Deg / 360.0f, 0, 0.40f * 60, 0.04f 	// 角度、角度回転速度、速度、速度回転速度
 					);
 			}
 		}
@@ -121,7 +121,7 @@ public class Gun : MonoBehaviour {
             // While a laser is attached, the gun only steers it. A new laser is spawned only after
             // the old slot has been cleared.
             if (lazerSlot != null) {
-                lazerSlot(false, oGunPosition, gunRot * 57.29578f / 360.0f);
+                lazerSlot(false, oGunPosition, gunRot * Mathf.Rad2Deg / 360.0f);
             }
             else {
                 if (deltaFrame >= LaserShotFrame) {
@@ -130,7 +130,7 @@ public class Gun : MonoBehaviour {
                         this,
                     Sprite.Behavior.LookForward
               	, oGunPosition.x, oGunPosition.y, oGunPosition.z
-              	, gunRot * 57.29578f / 360.0f, 0, 0.80f * 60, 0.04f	 // 角度、角度回転速度、速度、速度回転速度
+              	, gunRot * Mathf.Rad2Deg / 360.0f, 0, 0.80f * 60, 0.04f	 // 角度、角度回転速度、速度、速度回転速度
 		);
 				}
 			}

@@ -346,7 +346,7 @@ public class Main : MonoBehaviour
 	public static void setPlayerFighterLevel(TYPE	type, LEVEL level) {
 		// Maps type and level to a shot pattern index in 0..14, five per type. Example: TYPE.C (2)
 		// at L3 (2) gives 2*5+2 = 12.
-		shotNum = (int)((int)type*5 + (int)level) % 15;
+		shotNum = ((int)type*5 + (int)level) % 15;
 	}
 
 	public static int getBossHealthCountMax(int count)

@@ -25,7 +25,7 @@ public class MovieManager : MonoBehaviour {
 		m_FadeOut = GameObject.Find( "/MoveGUIGroup/FadeOut" );
 		// The fade-out stays hidden until the movie ends or is skipped. ExecSkip waits for its
 		// animation to stop after it is activated.
-		m_FadeOut.gameObject.SetActiveRecursively( false );
+		m_FadeOut.SetActiveRecursively( false );
 	}
 	
 	/**

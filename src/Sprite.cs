@@ -232,7 +232,7 @@ public class Sprite {
 		pos_.y += spd.y * tp;
 		// The z of -10000 in the LookAt calls below points the sprite toward the viewer, with
 		// Vector3.forward as the up axis that sets its facing in the plane.
-		gameObjectTransform.position = new Vector3((float)pos_.x,(float)pos_.y,depth);
+		gameObjectTransform.position = new Vector3(pos_.x,pos_.y,depth);
 
 		// ガードバンド外。。。
 		if( pos_.x <ParamState.guardBand.xMin || pos_.x>ParamState.guardBand.xMax ||
@@ -249,10 +249,10 @@ public class Sprite {
 
 		switch (behavior) {
 			case Behavior.LookForward:		// 進行方向を見る
-				gameObjectTransform.LookAt(new Vector3((float)(pos_.x+spd.x),(float)(pos_.y+spd.y),-10000f),Vector3.forward); 
+				gameObjectTransform.LookAt(new Vector3(pos_.x+spd.x,pos_.y+spd.y,-10000f),Vector3.forward); 
 				break;
 			case Behavior.LookFirst: 
-				gameObjectTransform.LookAt(new Vector3((float)(pos_.x+spd.x),(float)(pos_.y+spd.y),-10000f),Vector3.forward); 
+				gameObjectTransform.LookAt(new Vector3(pos_.x+spd.x,pos_.y+spd.y,-10000f),Vector3.forward); 
 				behavior = Behavior.None;
 				break;
 			case Behavior.LookPlayer:		// プレイヤーの方を見る
@@ -284,7 +284,7 @@ public class Sprite {
 				
 				
 			case Behavior.LookPlayerSometimeAndGo:		// 時々向きを変えて目的の位置に行く
-				float dangle2 = Util.calcAngle(new Vector2((float)spd.x,(float)spd.y),new Vector2(oPlayerPosition.x-pos_.x,oPlayerPosition.y-pos_.y));
+				float dangle2 = Util.calcAngle(new Vector2(spd.x,spd.y),new Vector2(oPlayerPosition.x-pos_.x,oPlayerPosition.y-pos_.y));
 				float adangle2 = Mathf.Abs(dangle2);
 				if(sometime < 0 && adangle2 > rotSp*0.5f)
 				{
@@ -317,7 +317,7 @@ public class Sprite {
 				break;
 				
 			case Behavior.SlowLookPlayerAndGo:		// ゆっくりプレイヤの方を向きながら進む
-				float tmpangle2 = Util.calcAngleAndRotSpeed(new Vector2((float)spd.x,(float)spd.y),new Vector2(oPlayerPosition.x-pos_.x,oPlayerPosition.y-pos_.y),rotSp);
+				float tmpangle2 = Util.calcAngleAndRotSpeed(new Vector2(spd.x,spd.y),new Vector2(oPlayerPosition.x-pos_.x,oPlayerPosition.y-pos_.y),rotSp);
 				angle += tmpangle2/360.0f;
 				spd.x = speed*Mathf.Cos(angle*Mathf.PI*2.0f);
 				spd.y = speed*Mathf.Sin(angle*Mathf.PI*2.0f);
@@ -339,7 +339,7 @@ public class Sprite {
 			case Behavior.SlowLookEnemyAndGo:		// ゆっくり敵の方を向きながら進む
 				// Result is 1 - t² with t the error in turns, so a target that is a quarter turn
 				// off scales speed by 0.9375.
-				float tmpSpeed = lookEnemy(rotSp,(float)spd.x,(float)spd.y,ref angle);
+				float tmpSpeed = lookEnemy(rotSp,spd.x,spd.y,ref angle);
 
 				spd.x = speed * tmpSpeed* Mathf.Cos(angle*Mathf.PI*2.0f);
 				spd.y = speed * tmpSpeed * Mathf.Sin(angle*Mathf.PI*2.0f);
@@ -362,7 +362,7 @@ public class Sprite {
 				float lrx3 = oPlayerPosition.x+rotationSpeed*Mathf.Cos(lza*Mathf.PI*2.0f);
 				float lry3 = oPlayerPosition.y+rotationSpeed*Mathf.Sin(lza*Mathf.PI*2.0f);
 				
-				float tmpangle4 = Util.calcAngle(new Vector2((float)spd.x,(float)spd.y),new Vector2(lrx3-pos_.x,lry3-pos_.y));
+				float tmpangle4 = Util.calcAngle(new Vector2(spd.x,spd.y),new Vector2(lrx3-pos_.x,lry3-pos_.y));
 				angle += tmpangle4/360.0f;
 				spd.x = speed*Mathf.Cos(angle*Mathf.PI*2.0f);
 				spd.y = speed*Mathf.Sin(angle*Mathf.PI*2.0f);
@@ -375,7 +375,7 @@ public class Sprite {
 				float lrx4 = oPlayerPosition.x+rotationSpeed*Mathf.Cos(lza2*Mathf.PI*2.0f);
 				float lry4 = oPlayerPosition.y+rotationSpeed*Mathf.Sin(lza2*Mathf.PI*2.0f);
 				
-				float tmpangle5 = Util.calcAngle(new Vector2((float)spd.x,(float)spd.y),new Vector2(lrx4-pos_.x,lry4-pos_.y));
+				float tmpangle5 = Util.calcAngle(new Vector2(spd.x,spd.y),new Vector2(lrx4-pos_.x,lry4-pos_.y));
 				angle += tmpangle5/360.0f;
 				spd.x = speed*Mathf.Cos(angle*Mathf.PI*2.0f);
 				spd.y = speed*Mathf.Sin(angle*Mathf.PI*2.0f);
@@ -389,7 +389,7 @@ public class Sprite {
 			// Sign flips over time, so the sprite steers toward the player or away when the target
 			// vector is negated; +0.2 makes the toward phase a little longer.
 			float absSign	=	Mathf.Sign( Mathf.Sin(totalTime/4) + Mathf.Cos(totalTime/16) + 0.2f );
-			float tmpangle6 = Util.calcAngleAndRotSpeed(new Vector2((float)spd.x,(float)spd.y),new Vector2((oPlayerPosition.x-pos_.x)*absSign,(oPlayerPosition.y-pos_.y)*absSign),rotSp);
+			float tmpangle6 = Util.calcAngleAndRotSpeed(new Vector2(spd.x,spd.y),new Vector2((oPlayerPosition.x-pos_.x)*absSign,(oPlayerPosition.y-pos_.y)*absSign),rotSp);
 			angle += tmpangle6/360.0f;
 			spd.x = speed*Mathf.Cos(angle*Mathf.PI*2.0f);
 			spd.y = speed*Mathf.Sin(angle*Mathf.PI*2.0f);
@@ -701,7 +701,7 @@ public class Sprite {
 		depth = tz;
 		status_ = true;
 		show();
-		gameObjectTransform.position = new Vector3((float)pos_.x,(float)pos_.y,depth);
+		gameObjectTransform.position = new Vector3(pos_.x,pos_.y,depth);
 	}
 	
 	// 退場

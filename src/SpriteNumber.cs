@@ -164,13 +164,13 @@ public class SpriteNumber : exSpriteBase {
 		// Only widens the row for longer numbers; autoFitSize below also shrinks it to the exact
 		// digit count.
 		if (autoReSize_ && checkCharLength > column_) {
-			column_ = (int)checkCharLength;
+			column_ = checkCharLength;
 			updateFlags |= UpdateFlags.Vertex;
 		}
 
 		if (autoFitSize_) {
 			if(checkCharLength != column_) {
-				column_ = (int)checkCharLength;
+				column_ = checkCharLength;
 				updateFlags |= UpdateFlags.Vertex;
 			}
 		}
@@ -315,10 +315,10 @@ public class SpriteNumber : exSpriteBase {
 					case NumberAlign.Center:
 						// e.g. 5 columns and 2 digits start at column 1, the odd remainder going
 						// right.
-						offsetNumberPosition = ((int)column_ - checkCharLength) / 2;
+						offsetNumberPosition = (column_ - checkCharLength) / 2;
 						break;
 					case NumberAlign.Right:
-						offsetNumberPosition = (int)column_ - checkCharLength;
+						offsetNumberPosition = column_ - checkCharLength;
 						break;
 					default:
 						offsetNumberPosition = 0;
