@@ -37,8 +37,7 @@ public static class BulletManager {
 	}
 	public static bool add(SpriteManager.SpriteSet sp,float x,float y,float angle,float angleRate,float speed,float speedRate)
 	{
-		string name = System.Enum.GetName(typeof(SpriteManager.SpriteSet),(int)sp);
-		return add(name, -1, x,y,angle,angleRate,speed,speedRate);
+		return add(System.Enum.GetName(typeof(SpriteManager.SpriteSet),(int)sp), -1, x,y,angle,angleRate,speed,speedRate);
 	}
 	private static bool addHoneySub(string bulletName,float honey,
 		                                int chipCount,float radius,

@@ -7,9 +7,7 @@ public static class Common
 	public static void Vibrate()
 	{
 		// Vibrates only when the vibrate setting is on.
-		var viv = Data.GetVibrateEnable();
-		
-		if(viv)
+		if(Data.GetVibrateEnable())
 		{
 			Handheld.Vibrate();
 		}

@@ -24,7 +24,7 @@ public static class EffectManager{
 	public static void play(string name,UnityEngine.Vector3 pos){
 		if(!effectControl.ContainsKey(name)) return;
 		
-		Object effect = Object.Instantiate(effectControl[name],pos,Quaternion.identity);
+		Object.Instantiate(effectControl[name],pos,Quaternion.identity);
 	}
 	
 	public static void playHoney(){

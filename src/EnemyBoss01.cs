@@ -52,8 +52,7 @@ public class EnemyBoss01 : EnemyBoss {
 	public EnemyBoss01 (GameObject obj, GameObject objm, float de) : base (obj, objm, de) 
 	{
 		// 初期設定
-		Vector2 pos=new Vector2(Stage.createField.center.x,Stage.createField.yMax + 1000.0f);
-		set( pos.x, pos.y);	// 初期位置
+		set(Stage.createField.center.x,Stage.createField.yMax + 1000.0f);	// 初期位置
 		// The boss's downward travel during entry comes from this base-class movement, because
 		// enterMove is zero on both axes.
 		setMove(0.75f, 0.0f, 0.0f, 0.0f);

@@ -67,8 +67,7 @@ public class EnemyBoss03 : EnemyBoss {
 	public EnemyBoss03 (GameObject obj, GameObject objm, float de) : base (obj, objm, de) 
 	{
 		// 初期設定
-		Vector2 pos=new Vector2(Stage.createField.center.x, Stage.createField.yMax + 1000.0f);
-		set(pos.x, pos.y);	// 初期位置
+		set(Stage.createField.center.x, Stage.createField.yMax + 1000.0f);	// 初期位置
 		setMove(0.75f, 0.0f, 0.0f, 0.0f);
 		setSpriteInfo("enemyBossGround");
 		state = State.EnterTheStage;							// 敵のはじめの状態

@@ -256,9 +256,7 @@ public class EnemyGun : MonoBehaviour,IShooter,IEnemy {
 		Matrix4x4 velocity = gameObjectTransform.localToWorldMatrix;
 		float angleX = velocity[0,2];
 		float angleZ = velocity[2,2];
-		float angle = Mathf.Atan2(angleZ, angleX)/(Mathf.PI*2.0f);
-		
-		return angle;// 0-1
+		return Mathf.Atan2(angleZ, angleX)/(Mathf.PI*2.0f);// 0-1
 	}
 	public Vector2 getVector() {
 		Matrix4x4 velocity = gameObjectTransform.localToWorldMatrix;

@@ -453,8 +453,7 @@ public class Lazer {
 	public SpriteManager.LazerSet lazerInfo {
 		set {
 			lazerInfo_ = value;
-			string lName = SpriteManager.LazerSet.GetName ( typeof ( SpriteManager.LazerSet ),(int)lazerInfo_ );
-			setLazerInfo ( lName );
+			setLazerInfo ( SpriteManager.LazerSet.GetName ( typeof ( SpriteManager.LazerSet ),(int)lazerInfo_ ) );
 		}
 	}
 

@@ -656,11 +656,9 @@ public class Player : MonoBehaviour {
 			lastPosition = touchPosition;
 		}
 		
-		GameObject contObj = GUIManager.GetPlayerControl();
-		contObj.GetComponent<SpriteEvent>().activeEvent = true;
+		GUIManager.GetPlayerControl().GetComponent<SpriteEvent>().activeEvent = true;
 		
-		GameObject bombObj = GUIManager.GetFaceBombBTN();
-		bombObj.GetComponent<SpriteEvent>().activeEvent = true;
+		GUIManager.GetFaceBombBTN().GetComponent<SpriteEvent>().activeEvent = true;
 	}
 	
 	/**
@@ -690,8 +688,7 @@ public class Player : MonoBehaviour {
 		SoundManager.PlaySE( "SE_035" );
 		
 		// The explosion is placed at bullet depth.
-		Vector3 temp = new Vector3( gPosition.x, gPosition.y, ParamState.bulletDepth );
-		EffectManager.play( "FireSB", temp );
+		EffectManager.play( "FireSB", new Vector3( gPosition.x, gPosition.y, ParamState.bulletDepth ) );
 	}
 	
 	public static bool IsDeath(){

@@ -486,8 +486,7 @@ public class Sprite {
 		set {
 			// Goes through the enum name, so the AnimaControl dictionary keys must match
 			// SpriteManager.SpriteSet names exactly.
-			string name = Enum.GetName(typeof(SpriteManager.SpriteSet),value);
-			setSpriteInfo(name);
+			setSpriteInfo(Enum.GetName(typeof(SpriteManager.SpriteSet),value));
 		}
 	}
 	public void		setSprite(SpriteManager.SpriteSet sp )

@@ -467,8 +467,7 @@ public class SpriteManager : MonoBehaviour {
 				// アニメーション作成（SpriteManager）
 				assignList.animaSpriteLengrh = loadSprites.Length;
 				// Index 0 is read without a check, so a laser prefab with no exSprite throws here.
-				var getLazerScale = loadSprites[0].scale;
-				assignList.spriteHeight = loadSprites[0].height * getLazerScale.y;
+				assignList.spriteHeight = loadSprites[0].height * loadSprites[0].scale.y;
 				assignList.spriteMeshes = lazerMeshes[gAnim] = new Mesh[loadSprites.Length][];
 
 				for (int i = loadSprites.Length - 1; i >= 0; i--) {
