@@ -247,9 +247,9 @@ public static class Data
         {
             conti = 0;
         }
-        if (conti > 5)
+        if (conti > Main.ContinueMax)
         {
-            conti = 5;
+            conti = Main.ContinueMax;
         }
 
         PlayerPrefs.SetInt(Property.SaveVersion() + "CONTINUE_COUNT", conti);
@@ -263,9 +263,9 @@ public static class Data
         {
             val = 0;
         }
-        if (val > 5)
+        if (val > Main.ContinueMax)
         {
-            val = 5;
+            val = Main.ContinueMax;
         }
 
         PlayerPrefs.SetInt(Property.SaveVersion() + "CONTINUE_COUNT", val);

@@ -252,7 +252,7 @@ public class Enemy : Sprite, IEnemy
                 // This divides by w so the projected homogeneous point becomes a real position.
                 t *= 1.0f / t.w;
                 enemyFighterTransform.position = t;
-                enemyFighterTransform.Rotate(Vector3.up, DEATHTIME * tp);
+                enemyFighterTransform.Rotate(Vector3.up, 20 * tp);
                 enemyFighterTransform.Rotate(Vector3.left, 10 * tp);
             }
             else

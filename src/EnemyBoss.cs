@@ -27,7 +27,7 @@ public class EnemyBoss : EnemyShooter {
 		this.scoreCount = -1;
 		// level stays in 0..23 because of the modulo by MaxLevel+1. For example, stageNum 47 gives
 		// 47/5 = 9, and 9 % 24 = 9.
-		this.level = Main.stageNum /5 %(MaxLevel+1);
+		this.level = Main.stageNum /Main.StageCount %(MaxLevel+1);
 	}
 	public float healthCount0 {
 		get {return this.healthCount0_;}
@@ -390,20 +390,20 @@ public class EnemyBoss : EnemyShooter {
 	}
 	protected void attackKakuKakuFast(params IShooter[] shooter) {
 		var tables00 = new[] {
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=5f, cycleWait=500f, rangeCount=16},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=5.25f, cycleWait=500f, rangeCount=17},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=5.5f, cycleWait=400f, rangeCount=18},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=5.75f, cycleWait=400f, rangeCount=19},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6f, cycleWait=300f, rangeCount=20},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6.25f, cycleWait=300f, rangeCount=21},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=5f, cycleWait=500f, rangeCount=16},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=5.25f, cycleWait=500f, rangeCount=17},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=5.5f, cycleWait=400f, rangeCount=18},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=5.75f, cycleWait=400f, rangeCount=19},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6f, cycleWait=300f, rangeCount=20},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6.25f, cycleWait=300f, rangeCount=21},
 		};
 		var tables01 = new[] {
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6f, cycleWait=500f, rangeCount=16},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6.25f, cycleWait=500f, rangeCount=17},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6.5f, cycleWait=400f, rangeCount=18},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=6.75f, cycleWait=400f, rangeCount=19},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=7f, cycleWait=300f, rangeCount=20},
-			new{bullet="eHomingThunder0", shotAgleRange=BOSSDEATHTIME, shotSpeed=7.25f, cycleWait=300f, rangeCount=21},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6f, cycleWait=500f, rangeCount=16},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6.25f, cycleWait=500f, rangeCount=17},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6.5f, cycleWait=400f, rangeCount=18},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=6.75f, cycleWait=400f, rangeCount=19},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=7f, cycleWait=300f, rangeCount=20},
+			new{bullet="eHomingThunder0", shotAgleRange=90f, shotSpeed=7.25f, cycleWait=300f, rangeCount=21},
 		};
 		int lv = this.atackLV();
 		foreach(IShooter item in shooter) {
@@ -448,7 +448,7 @@ public class EnemyBoss : EnemyShooter {
 	protected void attackMissile(params IShooter[] shooter) {
 		var tables00 = new[] {
 			new{bullet="eHoming00", shotAgleRange=80f, shotSpeed=4f, cycleWait=700f, rangeCount=3, cycleCount=2},
-			new{bullet="eHoming00", shotAgleRange=BOSSDEATHTIME, shotSpeed=4.2f, cycleWait=700f, rangeCount=3, cycleCount=2},
+			new{bullet="eHoming00", shotAgleRange=90f, shotSpeed=4.2f, cycleWait=700f, rangeCount=3, cycleCount=2},
 			new{bullet="eHoming01", shotAgleRange=100f, shotSpeed=4.4f, cycleWait=500f, rangeCount=4, cycleCount=3},
 			new{bullet="eHoming01", shotAgleRange=110f, shotSpeed=4.6f, cycleWait=500f, rangeCount=4, cycleCount=3},
 			new{bullet="eHoming01", shotAgleRange=120f, shotSpeed=4.8f, cycleWait=400f, rangeCount=5, cycleCount=4},
@@ -463,7 +463,7 @@ public class EnemyBoss : EnemyShooter {
 	protected void attackMissileFront(params IShooter[] shooter) {
 		var tables00 = new[] {
 			new{bullet="eHoming00", shotAgleRange=80f, shotSpeed=4f, cycleWait=700f, rangeCount=3, cycleCount=2},
-			new{bullet="eHoming00", shotAgleRange=BOSSDEATHTIME, shotSpeed=4.2f, cycleWait=700f, rangeCount=3, cycleCount=2},
+			new{bullet="eHoming00", shotAgleRange=90f, shotSpeed=4.2f, cycleWait=700f, rangeCount=3, cycleCount=2},
 			new{bullet="eHoming01", shotAgleRange=100f, shotSpeed=4.4f, cycleWait=500f, rangeCount=4, cycleCount=3},
 			new{bullet="eHoming01", shotAgleRange=110f, shotSpeed=4.6f, cycleWait=500f, rangeCount=4, cycleCount=3},
 			new{bullet="eHoming01", shotAgleRange=120f, shotSpeed=4.8f, cycleWait=400f, rangeCount=5, cycleCount=4},

@@ -1974,7 +1974,7 @@ public static class GUIManager
 				// clamped here.
 				TimeSpan	sa	=	System.DateTime.Now - Data.GetLastTime();
 				// スタート場所１位以外はハニー回復時間経過前か確認
-				if (Data.GetContinueCount() < 5)			font.text	=	GameString.GetString("RECOVERY_TIME")+string.Format("{0:D2}", (4-sa.Minutes)) + ":" + string.Format ("{0:D2}", (59-sa.Seconds ));
+				if (Data.GetContinueCount() < Main.ContinueMax)			font.text	=	GameString.GetString("RECOVERY_TIME")+string.Format("{0:D2}", (4-sa.Minutes)) + ":" + string.Format ("{0:D2}", (59-sa.Seconds ));
 				// スタート場所1位の場合
 				else										font.text	=	GameString.GetString("RECOVERY_TIME")+"00"+":"+"00";
 			}

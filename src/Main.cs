@@ -451,7 +451,7 @@ public class Main : MonoBehaviour
 	public void gameStart(Touch touch, Vector2 pos, bool flag) {
 		clearStage();
 
-		int	count = stageNum / 5;
+		int	count = stageNum / StageCount;
 
 		float	sbulletspeed = 1.0f;
 		float	sscorepoint= 1.0f;
@@ -488,7 +488,7 @@ public class Main : MonoBehaviour
 
 		// Stage data repeats every five stages. Only the ratios above make later rounds harder.
 		// Example: stageNum 12 loads "stage002".
-		int		stageno = stageNum % 5;
+		int		stageno = stageNum % StageCount;
 		TextAsset stageData = Resources.Load("Stage/stage"+ stageno.ToString("D3")) as TextAsset;
 
 		// Stage file layout. Line 0 holds comma fields: map prefab, then three BGM names. Line 1
@@ -1060,7 +1060,7 @@ public class Main : MonoBehaviour
 			Data.SetSelectType(TYPE.A);
 			if (Property.debugMax) {
 				Data.SetRetryTicketCount(99);
-				Data.SetHoneyCount(999999);
+				Data.SetHoneyCount(Data.MaxHoney);
 			}
 			Data.SetGameInitialize();
 		}
@@ -1864,7 +1864,7 @@ public class Main : MonoBehaviour
 				m_PresentRetryCoin = 3;
 				ReqDialog(GUIManager.DIALOG_KIND.CLEAR_BONUS, GameString.GetString("UI_DIALOG_ITEMGET3"));
 				ReqState(STATE.RESULT_CLEAR_BONUS);
-			} else if (((stageNum % 5) == 4) && (stageNum <= 49)) {	//	50エリアまでクリアしたらアイテムを上げない
+			} else if (((stageNum % StageCount) == 4) && (stageNum <= 49)) {	//	50エリアまでクリアしたらアイテムを上げない
 				m_PresentRetryCoin = 1;
 				ReqDialog(GUIManager.DIALOG_KIND.CLEAR_BONUS, GameString.GetString("UI_DIALOG_ITEMGET1"));
 				ReqState(STATE.RESULT_CLEAR_BONUS);

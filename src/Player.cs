@@ -499,7 +499,7 @@ public class Player : MonoBehaviour {
 			
 			Vector4 gfh = Main.g2pMatrix * eff;
 			gfh *= 1.0f / gfh.w;
-			playerFighter.transform.Rotate(Vector3.up, DEATHTIME * deltaTime );
+			playerFighter.transform.Rotate(Vector3.up, 20f * deltaTime );
 			playerFighter.transform.Rotate(Vector3.left, 10f * deltaTime );
 			
 			// DeadFlag rises only when the timer runs out, so IsDeath is false during the fall.
