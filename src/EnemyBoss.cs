@@ -4,7 +4,7 @@ public class EnemyBoss : EnemyShooter {
 
 	protected const float BOSSDEATHTIME = 90.0f;
 	protected readonly int MaxLevel = 23;
-	protected readonly int au = 90;
+	protected readonly int AttackPauseTime = 90;
 	protected readonly int IdleWaitTime = 90;
 
 	protected int level;

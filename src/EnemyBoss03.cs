@@ -464,11 +464,11 @@ public class EnemyBoss03 : EnemyBoss {
 			// Standard 2D rotation of the start offset about rotCenterPos. For example, a start 25
 			// units ahead of the centre at -40 degrees lands about 16.1 along x and 19.2 along z
 			// from it.
-			Vector2 center = new Vector2(rotPos.x - rotCenterPos.x, rotPos.y - rotCenterPos.y);
-			Vector2 pa = new Vector2(center.x * Mathf.Cos(angle/180.0f * Mathf.PI)
-			                - center.y * Mathf.Sin(angle/180.0f * Mathf.PI)
-			                , center.x * Mathf.Sin(angle/180.0f * Mathf.PI)
-			                + center.y * Mathf.Cos(angle/180.0f * Mathf.PI));
+			Vector2 offsetRight = new Vector2(rotPos.x - rotCenterPos.x, rotPos.y - rotCenterPos.y);
+			Vector2 pa = new Vector2(offsetRight.x * Mathf.Cos(angle/180.0f * Mathf.PI)
+			                - offsetRight.y * Mathf.Sin(angle/180.0f * Mathf.PI)
+			                , offsetRight.x * Mathf.Sin(angle/180.0f * Mathf.PI)
+			                + offsetRight.y * Mathf.Cos(angle/180.0f * Mathf.PI));
 			gpos.x = pa.x + rotCenterPos.x;
 			gpos.z = pa.y + rotCenterPos.y;
 			
@@ -486,11 +486,11 @@ public class EnemyBoss03 : EnemyBoss {
 				bossAnimation.Play("idle");
 			}
 			
-			Vector2 cen = new Vector2(rotPos.x - rotCenterPos.x, rotPos.y - rotCenterPos.y);
-			Vector2 pb = new Vector2(cen.x * Mathf.Cos(angle/180.0f * Mathf.PI)
-			                - cen.y * Mathf.Sin(angle/180.0f * Mathf.PI)
-			                , cen.x * Mathf.Sin(angle/180.0f * Mathf.PI)
-			                + cen.y * Mathf.Cos(angle/180.0f * Mathf.PI));
+			Vector2 offsetLeft = new Vector2(rotPos.x - rotCenterPos.x, rotPos.y - rotCenterPos.y);
+			Vector2 pb = new Vector2(offsetLeft.x * Mathf.Cos(angle/180.0f * Mathf.PI)
+			                - offsetLeft.y * Mathf.Sin(angle/180.0f * Mathf.PI)
+			                , offsetLeft.x * Mathf.Sin(angle/180.0f * Mathf.PI)
+			                + offsetLeft.y * Mathf.Cos(angle/180.0f * Mathf.PI));
 			gpos.x = pb.x + rotCenterPos.x;
 			gpos.z = pb.y + rotCenterPos.y;
 			
@@ -505,8 +505,9 @@ public class EnemyBoss03 : EnemyBoss {
 			attackWait -= tp;
 			if(attackWait<=0)
 			{
-				// Refills the timer from au on expiry; this state never changes to another state.
-				attackWait = au;
+				// Refills the timer from AttackPauseTime on expiry; this state never changes to another
+				// state.
+				attackWait = AttackPauseTime;
 			}
 			break;
 		default:

@@ -175,7 +175,7 @@ public class EnemyBoss05 : EnemyBoss
             return;
         }
         
-        Vector3 pos = enemyFighterTransform.position;
+        Vector3 gpos = enemyFighterTransform.position;
         
         // The base update runs first, so a boss it has just killed exits below before any attack
         // can start.
@@ -195,10 +195,10 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.EnterMove:
             if (enemyFighterTransform != null) {
-                pos.x += enterMove.x * tp;
-                pos.y = 0;
-                pos.z += enterMove.y * tp;
-                // Entry ends on this.pos.y reaching enemyPosY, not on the local pos, so the base
+                gpos.x += enterMove.x * tp;
+                gpos.y = 0;
+                gpos.z += enterMove.y * tp;
+                // Entry ends on this.pos.y reaching enemyPosY, not on the local gpos, so the base
                 // movement set up by setMove decides when battle starts.
                 if (this.pos.y <= enemyPosY) {
                     state = State.StartBattle;
@@ -313,8 +313,8 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.AAttackA100:
             if (!bossAnimation.IsPlaying("atackA01")) {
-                // au sets how long atackA02 is held while the missiles fly.
-                attackWait = au;
+                // AttackPauseTime sets how long atackA02 is held while the missiles fly.
+                attackWait = AttackPauseTime;
                 // All six body guns fire together. Any gun whose child object was not found is
                 // passed here as null.
                 attackMissileFront(new IShooter[] { bShooter01, bShooter02, bShooter03, bShooter04, bShooter05, bShooter06 });
@@ -361,7 +361,7 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.AAttackA1:
             if (!bossAnimation.IsPlaying("atackA01")) {
-                attackWait = au;
+                attackWait = AttackPauseTime;
                 attackFullLazer(new IShooter[] { bShooter01, bShooter02, bShooter03, bShooter04, bShooter05, bShooter06 });
                 bossAnimation.Play("atackA02");
                 state = State.AAttackA2;
@@ -388,7 +388,7 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.AAttackB1:
             if (!bossAnimation.IsPlaying("atackB01")) {
-                attackWait = au;
+                attackWait = AttackPauseTime;
                 attackFullLazer(new IShooter[] { bShooter01, bShooter02, bShooter03, bShooter04, bShooter05, bShooter06 });
                 bossAnimation.Play("atackB02");
                 state = State.AAttackB2;
@@ -416,7 +416,7 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.AAttackB01:
             if (!bossAnimation.IsPlaying("atackB01")) {
-                attackWait = au;
+                attackWait = AttackPauseTime;
                 attackMissile(new IShooter[] { bShooter01, bShooter02, bShooter03, bShooter04, bShooter05, bShooter06 });
                 bossAnimation.Play("atackB02");
                 state = State.AAttackB02;
@@ -443,7 +443,7 @@ public class EnemyBoss05 : EnemyBoss
             break;
         case State.AAttackC1:
             if (!bossAnimation.IsPlaying("atackC01")) {
-                attackWait = au;
+                attackWait = AttackPauseTime;
                 // The fast laser uses only the dedicated laser gun, not the six bullet guns.
                 attackFastLazer(new IShooter[] { lShooter01 });
                 bossAnimation.Play("atackC02");

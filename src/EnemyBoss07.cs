@@ -80,7 +80,7 @@ public class EnemyBoss07 : EnemyBoss {
             return;
         }
         
-        Vector3 pos = enemyFighterTransform.position;
+        Vector3 gpos = enemyFighterTransform.position;
         
         base.move (tp);
 
@@ -93,9 +93,9 @@ public class EnemyBoss07 : EnemyBoss {
 				break;
 			case State.EnterMove:
 				if (enemyFighterTransform != null) {
-					pos.x += enterMove.x * tp;
-					pos.y = 0;
-					pos.z += enterMove.y * tp;
+					gpos.x += enterMove.x * tp;
+					gpos.y = 0;
+					gpos.z += enterMove.y * tp;
 					if (this.pos.y <= enemyPosY) {
 						state = State.StartBattle;
 					}
@@ -115,20 +115,20 @@ public class EnemyBoss07 : EnemyBoss {
 				if (!bossAnimation.IsPlaying("atack01") && !bossAnimation.IsPlaying("idle")) {
 					bossAnimation.Play("idle");
 				}
-				// au is set by the attack that led here, so it is the pause before the next random
-				// pick.
+				// AttackPauseTime is set by the attack that led here, so it is the pause before the next
+				// random pick.
 				if (attackWait <= 0) {
 					state = (State)Random.Range((int)State.Attack, (int)State.Attack2 + 1);
 				}
 				break;
 			// The hopping attack fires from bullet01 alone and plays no animation.
 			case State.Attack:
-				attackWait = au;
+				attackWait = AttackPauseTime;
 				attackHopping(new IShooter[] { bShooter01 });
 				state = State.Idle;
 				break;
 			case State.Attack1:
-				attackWait = au;
+				attackWait = AttackPauseTime;
 				bossAnimation.Play("atack01");
 				// Both leg guns fire together; bullet02 and bullet03 are the left and right leg
 				// guns.
@@ -136,7 +136,7 @@ public class EnemyBoss07 : EnemyBoss {
 				state = State.Idle;
 				break;
 			case State.Attack2:
-				attackWait = au;
+				attackWait = AttackPauseTime;
 				bossAnimation.Play("atack01");
 				attackForward(new IShooter[] { bShooter02, bShooter03 });
 				state = State.Idle;

@@ -78,7 +78,7 @@ public class EnemyBoss08 : EnemyBoss
             return;
         }
         
-        Vector3 pos = enemyFighterTransform.position;
+        Vector3 gpos = enemyFighterTransform.position;
         
         base.move(tp);
 
@@ -92,9 +92,9 @@ public class EnemyBoss08 : EnemyBoss
             break;
         case State.EnterMove:
             if (enemyFighterTransform != null) {
-                pos.x += enterMove.x * tp;
-                pos.y = 0;
-                pos.z += enterMove.y * tp;
+                gpos.x += enterMove.x * tp;
+                gpos.y = 0;
+                gpos.z += enterMove.y * tp;
                 // The switch to battle compares the base position with 640, the same threshold the
                 // other bosses use.
                 if (this.pos.y <= enemyPosY) {
