@@ -253,14 +253,14 @@ public class EnemyGun : MonoBehaviour,IShooter,IEnemy {
 	/// code use.
 	/// </summary>
 	public float getAngle() {
-		Matrix4x4 velocity = gameObjectTransform.localToWorldMatrix;
-		float angleX = velocity[0,2];
-		float angleZ = velocity[2,2];
+		Matrix4x4 localToWorld = gameObjectTransform.localToWorldMatrix;
+		float angleX = localToWorld[0,2];
+		float angleZ = localToWorld[2,2];
 		return Mathf.Atan2(angleZ, angleX)/(Mathf.PI*2.0f);// 0-1
 	}
 	public Vector2 getVector() {
-		Matrix4x4 velocity = gameObjectTransform.localToWorldMatrix;
-		return new Vector2(velocity[0,2],velocity[2,2]);
+		Matrix4x4 localToWorld = gameObjectTransform.localToWorldMatrix;
+		return new Vector2(localToWorld[0,2],localToWorld[2,2]);
 	}
 	
 	
@@ -296,10 +296,10 @@ public class EnemyGun : MonoBehaviour,IShooter,IEnemy {
 		
 		if (lookPlayer && healthMode != Condition.Death) { // 最後だからlateUpdate
 			Vector3 pc = playerTransform.position;
-			Vector2 gpes = getVector();
+			Vector2 facing = getVector();
       // The angle step is negated and turned from degrees to radians for RotateAround about the
-      // world up axis. The step is presumably limited by rotSpeed each update.
-      float dg = -Util.calcAngleAndRotSpeed(new Vector2(gpes.x,gpes.y),
+      // world up axis. The step is limited by rotSpeed each update.
+      float dg = -Util.calcAngleAndRotSpeed(facing,
           new Vector2(pc.x - pos_.x, pc.y - pos_.y),
           rotSpeed);
 			gameObjectTransform.RotateAround(Vector3.up, dg/360.0f * Mathf.PI*2.0f);

@@ -112,8 +112,8 @@ public class FortScript : EnemyGun {
 		
 		if (lookPlayer && healthMode != Condition.Death) { // 最後だからlateUpdate
 			Vector3 pc = playerTransform.position;
-			Vector2 gpes = getVector();
-      float dg = -Util.calcAngleAndRotSpeed(new Vector2(gpes.x,gpes.y), 
+			Vector2 facing = getVector();
+      float dg = -Util.calcAngleAndRotSpeed(facing, 
 						new Vector2(pc.x - pos_.x, pc.y - pos_.y),
 						rotSpeed);
 			gameObjectTransform.RotateAround(Vector3.up, dg/360.0f * Mathf.PI*2.0f);

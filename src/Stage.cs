@@ -223,15 +223,15 @@ public partial class Stage : MonoBehaviour {
 
 	/// <summary>
 	/// Fields: label (the name of a child of the stage map), on switch (any non-empty text means
-	/// true), health, bias and adjust. Each number is scaled by its ratio and truncated to int.
+	/// true), health, point and honey. Each number is scaled by its ratio and truncated to int.
 	/// </summary>
 	void awake(string script) {
 		splitTokens (script);
 		
 		bool sw = false;
 		int  health = 2;
-		int  bias = 1;
-		int adjust = 1;
+		int  point = 1;
+		int honey = 1;
 		if( tokens[1] != null && tokens[1].Length > 0 ) {
 			sw = true;
 		}
@@ -239,10 +239,10 @@ public partial class Stage : MonoBehaviour {
 			health = int.Parse( tokens[2] );
 		}
 		if( tokens[3] != null && tokens[3].Length > 0 ) {
-			bias = int.Parse( tokens[3] );
+			point = int.Parse( tokens[3] );
 		}
 		if( tokens[4] != null && tokens[4].Length > 0 ) {
-			adjust = int.Parse( tokens[4] );
+			honey = int.Parse( tokens[4] );
 		}
 		
 		if( tokens[0] != null && tokens[0].Length > 0 ) {
@@ -252,7 +252,7 @@ public partial class Stage : MonoBehaviour {
 				FortScript fort = a.gameObject.GetComponent<FortScript>();
 				fort.labelName = tokens[0];
 				// The fort is registered only when its awake call returns true.
-				if( fort.awake( sw, (int)(health*Main.hitpointRatio), (int)(bias*Main.scorepointRatio), (int)(adjust*Main.honeyRatio) ) ) {
+				if( fort.awake( sw, (int)(health*Main.hitpointRatio), (int)(point*Main.scorepointRatio), (int)(honey*Main.honeyRatio) ) ) {
 					addShooter( tokens[0], fort );
 				}
 			}
@@ -306,15 +306,15 @@ public partial class Stage : MonoBehaviour {
 
 	void setAnima(string script) {
 		splitTokens (script);
-		IShooter ie;
+		IShooter eShooter;
 		// The label must already be registered. An unknown label is skipped with no effect, but a
 		// missing (null) label makes ContainsKey throw.
 		if (shooter.ContainsKey (tokens[0])) {
-			ie = shooter [tokens[0]];
+			eShooter = shooter [tokens[0]];
 		} else {
 			return;
 		}
-		ie.setAnima( tokens[1] );
+		eShooter.setAnima( tokens[1] );
 	}
 	
 	//
@@ -535,14 +535,14 @@ public partial class Stage : MonoBehaviour {
 		float speedRate;
 		calcSpeed (tokens [7], tokens [8], 1f, out speed, out speedRate);
 		bool absolute = false;
-		float seir;
+		float shotAngle;
 		// Any non-empty field 3 switches to an absolute angle, which is plain degrees divided by
 		// 360 with no reversal. tokens[3] must be present, or .Length throws.
 		if (tokens [3].Length > 0) {
 			absolute = true;
-			seir = (angle/360f)%1f;
+			shotAngle = (angle/360f)%1f;
 		} else {
-			seir = convAng(angle);
+			shotAngle = convAng(angle);
 		}
 		IShooter eShooter;
 		if (shooter.ContainsKey (tokens[0])) {
@@ -551,7 +551,7 @@ public partial class Stage : MonoBehaviour {
 			return;
 		}
 		eShooter.setBullet (tokens[1],
-		                    calcFloat (tokens[2], 20f), absolute, seir, calcFloat (tokens[5], 45f) / 360f, -angleRate/360f,
+		                    calcFloat (tokens[2], 20f), absolute, shotAngle, calcFloat (tokens[5], 45f) / 360f, -angleRate/360f,
 		                    speed, speedRate,
 		                    calcFloat(tokens[9], 0f),
 		                    calcFloat(tokens[10], 0f)*1000f,
