@@ -2704,24 +2704,24 @@ public static class GUIManager
 	public static void	UpdateScore()
 	{
 		exSpriteFont	font		=	null;
-		Transform		str			=	null;
+		Transform		parent		=	null;
 		Transform		child		=	null;
 		Transform		child2		=	null;
 		if (m_GUIScore == null)		return;
-		str					=	m_GUIScore.transform.FindChild("BgPanel");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("BgPanel");
+		if (parent != null)
 		{
-			child2				=	str.FindChild("BgFont");
+			child2				=	parent.FindChild("BgFont");
 			if (child2 != null)
 			{
 				font				=	child2.GetComponent<exSpriteFont>();
 				if (font != null)	font.text	=	GameString.GetString("UI_CONFIG_SCORE");
 			}
 		}
-		str					=	m_GUIScore.transform.FindChild("BackPanel");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("BackPanel");
+		if (parent != null)
 		{
-			child2				=	str.FindChild("BgFont");
+			child2				=	parent.FindChild("BgFont");
 			if (child2 != null)
 			{
 				font				=	child2.GetComponent<exSpriteFont>();
@@ -2730,74 +2730,74 @@ public static class GUIManager
 		}
 
 		// ボム数
-		str					=	m_GUIScore.transform.FindChild("TotalBombFont");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TotalBombFont");
+		if (parent != null)
 		{
-			font				=	str.GetComponent<exSpriteFont>();
+			font				=	parent.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	GameString.GetString("UI_SCORE_TOTAL_BOMB");
-			child				=	str.FindChild("Font");
+			child				=	parent.FindChild("Font");
 			if (child != null)	font	=	child.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	string.Empty + Data.GetTotalBomb();
 		}
 
 		// 死亡数
-		str					=	m_GUIScore.transform.FindChild("TotalDeadFont");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TotalDeadFont");
+		if (parent != null)
 		{
-			font				=	str.GetComponent<exSpriteFont>();
+			font				=	parent.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	GameString.GetString("UI_SCORE_TOTAL_DEAD");
-			child				=	str.FindChild("Font");
+			child				=	parent.FindChild("Font");
 			if (child != null)	font	=	child.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	string.Empty + Data.GetTotalDead();
 		}
 
 		// 獲得ハニー数
-		str					=	m_GUIScore.transform.FindChild("TotalHoneyFont");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TotalHoneyFont");
+		if (parent != null)
 		{
-			font				=	str.GetComponent<exSpriteFont>();
+			font				=	parent.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	GameString.GetString("UI_SCORE_TOTAL_HONEY");
-			child				=	str.FindChild("Font");
+			child				=	parent.FindChild("Font");
 			if (child != null)	font	=	child.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	string.Empty + Data.GetTotalHoney();
 		}
 
 		// 合計スコア
-		str					=	m_GUIScore.transform.FindChild("TotalScoreFont");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TotalScoreFont");
+		if (parent != null)
 		{
-			font				=	str.GetComponent<exSpriteFont>();
+			font				=	parent.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	GameString.GetString("UI_SCORE_TOTAL_SCORE");
-			child				=	str.FindChild("Font");
+			child				=	parent.FindChild("Font");
 			if (child != null)	font	=	child.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	string.Empty + Data.GetTotalScore();
 		}
 
 		// 撃墜数
-		str					=	m_GUIScore.transform.FindChild("TotalShotDownFont");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TotalShotDownFont");
+		if (parent != null)
 		{
-			font				=	str.GetComponent<exSpriteFont>();
+			font				=	parent.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	GameString.GetString("UI_SCORE_TOTAL_SHOTDOWN");
-			child				=	str.FindChild("Font");
+			child				=	parent.FindChild("Font");
 			if (child != null)	font	=	child.GetComponent<exSpriteFont>();
 			if (font != null)	font.text	=	string.Empty + Data.GetTotalShotDown();
 		}
 
-		str					=	m_GUIScore.transform.FindChild("FacePanel");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("FacePanel");
+		if (parent != null)
 		{
-			child2				=	str.FindChild("BgFont");
+			child2				=	parent.FindChild("BgFont");
 			if (child2 != null)
 			{
 				font				=	child2.GetComponent<exSpriteFont>();
 				if (font != null)	font.text	=	GameString.GetString("POST_PANEL");
 			}
 		}
-		str					=	m_GUIScore.transform.FindChild("TwitterPanel");
-		if (str != null)
+		parent				=	m_GUIScore.transform.FindChild("TwitterPanel");
+		if (parent != null)
 		{
-			child2				=	str.FindChild("BgFont");
+			child2				=	parent.FindChild("BgFont");
 			if (child2 != null)
 			{
 				font				=	child2.GetComponent<exSpriteFont>();

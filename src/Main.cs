@@ -686,9 +686,9 @@ public class Main : MonoBehaviour
 	}
 
 	void Start() {
-		GameObject object0 = GameObject.Find("ItemShop");
-		if (object0 != null) {
-			m_ItemShop = object0.GetComponent<ItemShop>();
+		GameObject itemShopObject = GameObject.Find("ItemShop");
+		if (itemShopObject != null) {
+			m_ItemShop = itemShopObject.GetComponent<ItemShop>();
 		}
 
 		UpdateMatrix();

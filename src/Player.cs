@@ -124,11 +124,11 @@ public class Player : MonoBehaviour {
 		// match PlayerModels.
 		foreach (string fn in Enum.GetNames( typeof( PlayerModels ) ))
 		{
-			GameObject lnf = Resources.Load( "Player/" + fn ) as GameObject;
+			GameObject model = Resources.Load( "Player/" + fn ) as GameObject;
 			
-			if (lnf != null)
+			if (model != null)
 			{
-				playerModel.Add(lnf);
+				playerModel.Add(model);
 			}
 		}
 	}
@@ -148,10 +148,10 @@ public class Player : MonoBehaviour {
 	
 	public static void initControlBTN()
     {
-		ITouchEvent ltc_02 = GameObject.Find( "/GUIGroup2/Face/bombBTN" ).GetComponent<SpriteEvent>();
+		ITouchEvent bombButton = GameObject.Find( "/GUIGroup2/Face/bombBTN" ).GetComponent<SpriteEvent>();
 		// This guard keeps repeated calls from subscribing Main.shootBomb twice.
-		if( !ltc_02.haveTouchBegan() ){
-            ltc_02.onTouchBegan += Main.shootBomb;
+		if( !bombButton.haveTouchBegan() ){
+            bombButton.onTouchBegan += Main.shootBomb;
 		}
 	}
 	
@@ -459,14 +459,14 @@ public class Player : MonoBehaviour {
 	void LateUpdate()
     {
 		//ショット数に応じて着ぐるみを切り替える
-		int ehtmp = Main.shotNum % 15 / 5;
+		int modelIndex = Main.shotNum % 15 / 5;
 		
-		// ehtmp = shotNum % 15 / 5 cycles 0,1,2 every five shots: 7 gives 1, 14 gives 2, 15 gives
+		// modelIndex = shotNum % 15 / 5 cycles 0,1,2 every five shots: 7 gives 1, 14 gives 2, 15 gives
 		// 0. The initial -1 forces a build on the first frame.
-		if (playerFighterNum != ehtmp)
+		if (playerFighterNum != modelIndex)
 		{
 			//画像更新処理
-			playerFighterNum = ehtmp;
+			playerFighterNum = modelIndex;
 			
 			//古いプレイヤービジュアルが残っている場合
 			if(playerFighterModel!=null)
@@ -476,7 +476,7 @@ public class Player : MonoBehaviour {
 				DestroyImmediate(playerFighterModel);
 			}
 			
-			playerFighterModel = Instantiate(playerModel[ehtmp]) as GameObject;
+			playerFighterModel = Instantiate(playerModel[modelIndex]) as GameObject;
 
 			Util.switchAnimations(playerFighterModel, true); //アニメ切り替え
 			// The prefab's local offset is read before parenting and restored relative to
@@ -497,8 +497,8 @@ public class Player : MonoBehaviour {
 			Vector4 eff = new Vector4(def.x, def.y - 0.2f * (DEATHTIME - dTimer), def.z, 1.0f);
 			playerFighter.transform.position = eff;
 			
-			Vector4 gfh = Main.g2pMatrix * eff;
-			gfh *= 1.0f / gfh.w;
+			Vector4 projectedPos = Main.g2pMatrix * eff;
+			projectedPos *= 1.0f / projectedPos.w;
 			playerFighter.transform.Rotate(Vector3.up, 20f * deltaTime );
 			playerFighter.transform.Rotate(Vector3.left, 10f * deltaTime );
 			

@@ -40,15 +40,15 @@ public class SoundManager :MonoBehaviour{
 		get {return muteSE_; }
 	}
 
-	static bool bgmEnable = true;
+	static bool bgmDisabled = true;
 
 	static bool muteBGM_ = false;
 	static public bool muteBGM {
 		set {
 			muteBGM_ = value;
-			// bgmEnable holds the inverse of the saved setting, so true here means music is
-			// switched off and both sources are muted regardless of muteBGM_.
-			if (bgmEnable) {
+			// bgmDisabled is the inverse of the saved setting: true means music is switched off
+			// and both sources are muted regardless of muteBGM_.
+			if (bgmDisabled) {
 				if (current != null) current.mute = true;
 				if (outCurrent != null) outCurrent.mute = true;
 			} else {
@@ -77,9 +77,9 @@ public class SoundManager :MonoBehaviour{
 
 		// Both flags are kept inverted against the saved settings; equality means a setting
 		// changed since the last frame.
-		if (Data.GetBgmEnable() == bgmEnable)
+		if (Data.GetBgmEnable() == bgmDisabled)
         {
-            bgmEnable = !Data.GetBgmEnable();
+            bgmDisabled = !Data.GetBgmEnable();
             // Reassigning the property reapplies muting to current and outCurrent.
             muteBGM = muteBGM;
         }

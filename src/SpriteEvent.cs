@@ -213,19 +213,19 @@ public class SpriteEvent : exSprite, ITouchEvent
 			y1 -= offset_.y;
 			
 			
-			Vector3	fipper0 = new Vector3(x0+ltransform.position.x,y0+ltransform.position.y,0);
-			Vector3	fipper1 = new Vector3(x1+ltransform.position.x,y1+ltransform.position.y,0);
+			Vector3	corner0 = new Vector3(x0+ltransform.position.x,y0+ltransform.position.y,0);
+			Vector3	corner1 = new Vector3(x1+ltransform.position.x,y1+ltransform.position.y,0);
 			
-			fipper0 = Main.uICamera.WorldToScreenPoint(fipper0);
-			fipper1 = Main.uICamera.WorldToScreenPoint(fipper1);
+			corner0 = Main.uICamera.WorldToScreenPoint(corner0);
+			corner1 = Main.uICamera.WorldToScreenPoint(corner1);
 			
 			//座標を整理して、 touchFrame!
 			//  	左下	frame.x,frame.y
 			//	右上	frame.x + frame.width	frame.y + frame.width
-			touchFrame_.x = Mathf.Min(fipper0.x,fipper1.x);
-			touchFrame_.y = Mathf.Min(fipper0.y,fipper1.y);
-			touchFrame_.width = Mathf.Max(fipper0.x,fipper1.x) - touchFrame_.x;
-			touchFrame_.height = Mathf.Max(fipper0.y,fipper1.y) - touchFrame_.y;
+			touchFrame_.x = Mathf.Min(corner0.x,corner1.x);
+			touchFrame_.y = Mathf.Min(corner0.y,corner1.y);
+			touchFrame_.width = Mathf.Max(corner0.x,corner1.x) - touchFrame_.x;
+			touchFrame_.height = Mathf.Max(corner0.y,corner1.y) - touchFrame_.y;
 		}
 
 	}
